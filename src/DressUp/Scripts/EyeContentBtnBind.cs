@@ -1,0 +1,85 @@
+using UnityEngine;
+
+public class EyeContentBtnBind : MonoBehaviour
+{
+    Texture2D Eyestex;
+    // Use this for initialization
+    void Start()
+    {
+        string parent = transform.parent.transform.Find("gender").GetComponent<UnityEngine.UI.Text>().text;
+        ResourceManager EyesRM = new ResourceManager(GetDownLoadTexPath(parent));
+
+        transform.Find("btn_blue").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(()=>
+        {
+            GameData.Instance.GetShowDressAD();
+            ClearTexure();
+            Eyestex = EyesRM.LoadTexture("eyes_blue");
+            transform.parent.parent.parent.Find("dresstarget").GetComponent<DressUpPerson>().SetEyesColor(Eyestex);
+        }
+        );
+
+        transform.Find("btn_brown").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() =>
+        {
+            GameData.Instance.GetShowDressAD();
+            ClearTexure();
+            Eyestex = EyesRM.LoadTexture("eyes_brown");
+            transform.parent.parent.parent.Find("dresstarget").GetComponent<DressUpPerson>().SetEyesColor(Eyestex);
+        }
+        );
+
+        transform.Find("btn_green").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() =>
+        {
+            GameData.Instance.GetShowDressAD();
+            ClearTexure();
+            Eyestex = EyesRM.LoadTexture("eyes_green");
+            transform.parent.parent.parent.Find("dresstarget").GetComponent<DressUpPerson>().SetEyesColor(Eyestex);
+        }
+        );
+
+        transform.Find("btn_gray").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() =>
+        {
+            GameData.Instance.GetShowDressAD();
+            ClearTexure();
+            Eyestex = EyesRM.LoadTexture("eyes_grey");
+            transform.parent.parent.parent.Find("dresstarget").GetComponent<DressUpPerson>().SetEyesColor(Eyestex);
+        }
+        );
+
+        transform.Find("btn_lightbrown").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() =>
+        {
+            GameData.Instance.GetShowDressAD();
+            ClearTexure();
+            Eyestex = EyesRM.LoadTexture("eyes_lightbrown");
+            transform.parent.parent.parent.Find("dresstarget").GetComponent<DressUpPerson>().SetEyesColor(Eyestex);
+        }
+        );
+
+        transform.Find("btn_yellow").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() =>
+        {
+            GameData.Instance.GetShowDressAD();
+            ClearTexure();
+            Eyestex = EyesRM.LoadTexture("eyes_yellow");
+            transform.parent.parent.parent.Find("dresstarget").GetComponent<DressUpPerson>().SetEyesColor(Eyestex);
+        }
+        );
+    }
+    void ClearTexure()
+    {
+        if (Eyestex != null)
+        {
+            Resources.UnloadAsset(Eyestex);
+        }
+    }
+    private string GetDownLoadTexPath(string parent)
+    {
+        if (parent == "boy")
+        {
+            return "Texture/DressUp/DressPart/Eyes/boy/";
+        }
+        else if (parent == "girl")
+        {
+            return "Texture/DressUp/DressPart/Eyes/girl/";
+        }
+        return string.Empty;
+    }
+}

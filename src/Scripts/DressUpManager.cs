@@ -1,0 +1,13 @@
+using UnityEngine;
+using DG.Tweening;
+public class DressUpManager : MonoBehaviour
+{
+
+
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+}
