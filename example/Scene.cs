@@ -1,0 +1,120 @@
+// The start's scene: what the game's main scene holds (the host's part), and the player's commands on it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Scene
+{
+    /// <summary>Builds the main scene: cameras, the canvas with the photo frame, the event system and the scene behaviours.</summary>
+    public static void Build()
+    {
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        GameObject canvas = Host.Placeholder("Canvas");
+        ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
+        Host.Placeholder("ScreenShot_Save", canvas.transform);
+        canvas.transform.Find("ScreenShot_Save/bg_white");
+        canvas.transform.Find("ScreenShot_Save/photo");
+        new GameObject("ShotCamera").AddComponent<Camera>();
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+
+        GameObject overlay = Host.Placeholder("BackButtonImage", canvas.transform);
+        foreach (string child in new[] { "back", "boy", "mask", "boymask" })
+            overlay.transform.Find(child).gameObject.SetActive(false);
+        overlay.AddComponent<BackButtonImageCon>();
+
+        Host.Placeholder("KoalaAnimation", canvas.transform).AddComponent<KoalaAnimationMan>();
+        Host.Placeholder("GenerateShapes", canvas.transform).AddComponent<GenerateShapes>();
+
+        GameObject logo = Host.Placeholder("StartAnimation", canvas.transform);
+        logo.transform.Find("lorrofen_logo").GetComponent<Image>().color = new Color(1, 1, 1, 0);
+        logo.AddComponent<StartAnimationCon>();
+
+        new GameObject("GameManager").AddComponent<GameManager>();
+
+        // What the pages' prefabs hold hidden until the game shows it (the first-run guides, the panels).
+        foreach (string hidden in HiddenInPrefabs)
+        {
+            int at = hidden.IndexOf(':');
+            Transform prefab = Resources.Load<GameObject>(hidden.Substring(0, at)).transform;
+            prefab.Find(hidden.Substring(at + 1)).gameObject.SetActive(false);
+        }
+    }
+
+    private static readonly string[] HiddenInPrefabs =
+    {
+        "UIPrefab/StartScene:mask",
+        "UIPrefab/WorldMapMain:mask",
+    };
+
+    /// <summary>Builds the scene and runs frames until the start menu is up.</summary>
+    public static void Start()
+    {
+        Build();
+        for (int i = 0; i < 300 && GameObject.Find("StartScene(Clone)") == null; i++) Host.Frame();
+    }
+
+    private static IEnumerable<Transform> Matches(string path)
+    {
+        string[] parts = path.Split('/');
+        foreach (GameObject root in new[] { GameObject.Find("UIRoot"), GameObject.Find("Canvas") })
+            foreach (Transform t in Descendants(root.transform))
+            {
+                if (t.name != parts[0]) continue;
+                Transform found = t;
+                for (int i = 1; i < parts.Length && found != null; i++)
+                    found = Children(found).FirstOrDefault(c => c.name == parts[i]);
+                if (found != null && found.gameObject.activeInHierarchy) yield return found;
+            }
+    }
+
+    private static IEnumerable<Transform> Children(Transform t) { return t.Cast<Transform>(); }
+
+    private static IEnumerable<Transform> Descendants(Transform t)
+    {
+        return new[] { t }.Concat(Children(t).SelectMany(Descendants));
+    }
+
+    /// <summary>Clicks the active button (or toggle) at the path, the one on top when several match, and runs a frame.</summary>
+    public static bool Click(string path)
+    {
+        foreach (Transform t in Matches(path).Reverse())
+        {
+            Button button = t.gameObject.GetComponentsInChildren<Button>().FirstOrDefault(b => b.transform == t);
+            Toggle toggle = t.gameObject.GetComponentsInChildren<Toggle>().FirstOrDefault(b => b.transform == t);
+            if (button != null) button.onClick.Invoke();
+            else if (toggle != null) toggle.isOn = !toggle.isOn;
+            else continue;
+            Host.Frame();
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>The open pages, with their buttons and the texts under them.</summary>
+    public static string Show()
+    {
+        var lines = new List<string>();
+        foreach (Transform layer in GameObject.Find("UIRoot").transform)
+            foreach (Transform page in layer)
+            {
+                if (!page.gameObject.activeSelf) continue;
+                lines.Add("page " + page.name);
+                foreach (Transform t in Descendants(page).Skip(1).Where(t => t.gameObject.activeInHierarchy))
+                {
+                    string at = Path(page, t);
+                    if (t.gameObject.GetComponentsInChildren<Button>().Any(b => b.transform == t)) lines.Add("  button " + at);
+                    Text text = t.gameObject.GetComponentsInChildren<Text>().FirstOrDefault(x => x.transform == t);
+                    if (text != null && text.text != "") lines.Add("  text " + at + ": " + text.text);
+                }
+            }
+        return string.Join(Environment.NewLine, lines);
+    }
+
+    private static string Path(Transform page, Transform t)
+    {
+        return t.parent == page ? t.name : Path(page, t.parent) + "/" + t.name;
+    }
+}

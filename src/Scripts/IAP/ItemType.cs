@@ -1,0 +1,7 @@
+/// <summary>
+/// What a purchase unlocks; eAll is the whole game.
+/// </summary>
+public enum ItemType
+{
+    eAll,
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class StartTests : GameTest
+{
+    [Fact]
+    public void FirstRunOpensTheStartMenuWithTheGuide()
+    {
+        Start(firstRun: true);
+
+        Transform start = Page("StartScene");
+        Assert.True(start.gameObject.activeSelf);
+        Assert.False(GameObject.Find("Canvas").transform.Find("StartAnimation").gameObject.activeSelf);
+        Assert.True(start.Find("mask").gameObject.activeSelf);
+        Assert.True(GameObject.Find("BackButtonImage").transform.Find("mask").gameObject.activeSelf);
+        Assert.Equal("English", start.Find("logo").GetComponent<Image>().sprite.name);
+        Assert.True(AudioManager.instance.transform.Find("music").GetComponent<AudioSource>().isPlaying);
+        Assert.Contains("ADManager.Showbanner", Host.Calls);
+        Assert.Contains("IapAdapter.checkIAP", Host.Calls);
+    }
+
+    [Fact]
+    public void ReturningPlayerGetsNoGuide()
+    {
+        Start();
+
+        Assert.True(IsOpen("StartScene"));
+        Assert.False(Page("StartScene").Find("mask").gameObject.activeSelf);
+    }
+}
