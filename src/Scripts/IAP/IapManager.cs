@@ -288,6 +288,7 @@ public class IapManager : MonoBehaviour
         PluginManager.Instance.OnIAPInfoGetedEvent += OnIAPInfoGeted;
         PluginManager.Instance.OnPurchaseSuccessEvent += OnPurchaseSuccess;
         PluginManager.Instance.OnPurchaseFailedEvent += OnPurchaseFailed;
+        PluginManager.Instance.OnPurchaseCancelledEvent += OnPurchaseCancelled;
         PluginManager.Instance.OnRestoreFailedEvent += OnRestoreFailed;
         PluginManager.Instance.OnRestoreQuerySuccessEvent += OnRestoreQuerySuccess;
         PluginManager.Instance.OnRestoreSuccessEvent += OnRestoreSuccess;
