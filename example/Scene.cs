@@ -47,6 +47,10 @@ public static class Scene
     {
         "UIPrefab/StartScene:mask",
         "UIPrefab/WorldMapMain:mask",
+        "UIPrefab/ChooseCountry:asia", "UIPrefab/ChooseCountry:africa", "UIPrefab/ChooseCountry:europe",
+        "UIPrefab/ChooseCountry:northamerica", "UIPrefab/ChooseCountry:southamerica", "UIPrefab/ChooseCountry:oceania",
+        "UIPrefab/ChooseCountry:mask", "UIPrefab/ChooseCountry:lockbg",
+        "UIPrefab/CountryMain:Main/mask", "UIPrefab/CountryMain:CountryGame",
     };
 
     /// <summary>Builds the scene and runs frames until the start menu is up.</summary>

@@ -273,6 +273,7 @@ public class UI_choosecountry : TTUIPage
             continentnameC = data.ToString();
             transform.GetComponent<ContinentLockManager>().SetCurrentContinent(continentnameC);
             ShowContinent(continentnameC);
+            transform.GetComponent<ContinentLockManager>().ShowLock();
             PlayConteninetNameVoice(continentnameC);
         }
 

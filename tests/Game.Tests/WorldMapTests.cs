@@ -1,0 +1,197 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class WorldMapTests : GameTest
+{
+    private static bool Shown(string page, string path) { return Page(page).Find(path).gameObject.activeSelf; }
+
+    private static bool Overlay(string button) { return GameObject.Find("BackButtonImage").transform.Find(button).gameObject.activeSelf; }
+
+    private static Transform Popup(string name) { return GameObject.Find("UIRoot/PopupRoot").transform.Find(name); }
+
+    private static string Voice() { return AudioManager.instance.transform.Find("voice").GetComponent<AudioSource>().clip.name; }
+
+    [Fact]
+    public void StartMenuButtonsOpenTheMapRatingShopAndSettings()
+    {
+        Start();
+        Click("btn_earth");
+        Assert.True(IsOpen("WorldMapMain"));
+        Click("btn_return");
+        Assert.False(IsOpen("WorldMapMain"));
+
+        Click("btn_evalute");
+        Assert.True(Popup("Evalute").gameObject.activeSelf);
+        Click("btn_shop");
+        Assert.True(IsOpen("Shoppage"));
+        Click("btn_parent");
+        Assert.True(IsOpen("GameSetting"));
+    }
+
+    [Fact]
+    public void ContinentShowsItsPanelAndVoiceAndReturnRelocksTheTimedContinents()
+    {
+        Start();
+        Click("btn_earth");
+        Click("btn_asia");
+        Assert.True(IsOpen("ChooseCountry"));
+        Assert.False(IsOpen("WorldMapMain"));
+        Assert.True(Shown("ChooseCountry", "asia"));
+        Assert.False(Shown("ChooseCountry", "oceania"));
+        Assert.Equal("Asia", Voice());
+
+        Click("btn_return");
+        Assert.True(IsOpen("WorldMapMain"));
+        Assert.False(IsOpen("ChooseCountry"));
+        Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("africa")) > TimeSpan.FromDays(1));
+
+        Click("btn_southamerica");
+        Assert.True(Shown("ChooseCountry", "southamerica"));
+        Assert.False(Shown("ChooseCountry", "asia"));
+        Assert.False(Shown("ChooseCountry", "lockbg"));
+        Assert.Equal("southamerica", Voice());
+    }
+
+    [Fact]
+    public void FirstRunGuideLeadsFromTheStartToAustraliaAndTheFlagGame()
+    {
+        Start(firstRun: true);
+        Click("mask/btn_play");
+        Assert.False(Shown("StartScene", "mask"));
+        Assert.True(Shown("WorldMapMain", "mask"));
+        Click("mask/btn_oceania");
+        Assert.True(Shown("ChooseCountry", "oceania"));
+        Assert.True(Shown("ChooseCountry", "mask"));
+
+        Click("mask/btn_australia");
+        Assert.False(Shown("ChooseCountry", "mask"));
+        Assert.True(IsOpen("CountryMain"));
+        Assert.Equal("australia", Page("CountryMain").Find("Main/bg").GetComponent<Image>().sprite.name);
+        Assert.True(Shown("CountryMain", "Main/mask"));
+        Click("Main/mask/btn_flag");
+        Assert.False(Shown("CountryMain", "Main/mask"));
+        Assert.True(Shown("CountryMain", "CountryGame"));
+    }
+
+    [Fact]
+    public void UnpaidAfricaAndEuropeStayLockedAndTheLockOffersTheUnlockPage()
+    {
+        Start();
+        Click("btn_earth");
+        Click("btn_africa");
+        Assert.NotNull(Popup("UI_shopafrica(Clone)"));
+        Assert.True(Shown("ChooseCountry", "africa/lock_bg"));
+        Assert.True(Shown("ChooseCountry", "lockbg"));
+
+        Click("africa/lock_bg/lock");
+        Assert.True(IsOpen("UnlockmapPage"));
+        Click("btn_storeall");
+        Assert.Contains("IapAdapter.purchase(2)", Host.Calls);
+        Click("btn_quit");
+        Assert.False(IsOpen("UnlockmapPage"));
+        Assert.True(Shown("ChooseCountry", "africa/lock_bg"));
+
+        Click("africa/lock_bg/lock");
+        Click("btn_videofree");
+        Assert.Contains("AdmobManager.PlayInterstitial", Host.Calls);
+        Assert.False(IsOpen("UnlockmapPage"));
+        Click("africa/lock_bg/lock");
+        Click("UnlockmapPage(Clone)/btn_shop");
+        Assert.True(IsOpen("Shoppage"));
+        Click("Shoppage(Clone)/btn_quit");
+        Assert.True(Shown("ChooseCountry", "lockbg"));
+
+        Click("btn_return");
+        Click("btn_europe");
+        Assert.NotNull(Popup("UI_shopeurope(Clone)"));
+        Assert.True(Shown("ChooseCountry", "europe/lock_bg"));
+        Click("btn_return");
+        Click("btn_northamerica");
+        Assert.NotNull(Popup("evaluteUnlock"));
+        Assert.False(Shown("ChooseCountry", "northamerica/lock_bg"));
+        Assert.False(Shown("ChooseCountry", "lockbg"));
+    }
+
+    [Fact]
+    public void AfricaOpensWhenTheStoreAnswersPaid()
+    {
+        IapAdapter.MarkPaid("2");
+        Start();
+        Click("btn_earth");
+        Click("btn_africa");
+        Click("africa/lock_bg/lock");
+        Click("btn_storeall");
+        Click("btn_quit");
+        Assert.False(Shown("ChooseCountry", "africa/lock_bg"));
+        Assert.False(Shown("ChooseCountry", "lockbg"));
+        Assert.False(Scene.Click("africa/lock_bg/lock"));
+
+        Click("btn_return");
+        Click("btn_africa");
+        Assert.Single(GameObject.Find("UIRoot/PopupRoot").transform.Cast<Transform>(), t => t.name == "UI_shopafrica(Clone)");
+        Assert.False(Shown("ChooseCountry", "africa/lock_bg"));
+    }
+
+    [Fact]
+    public void CountryPageShowsItsBackgroundAndTheKoalaAnnouncer()
+    {
+        Start();
+        Click("btn_earth");
+        Click("btn_asia");
+        Click("asia/point_china");
+        Assert.True(IsOpen("CountryMain"));
+        Assert.False(IsOpen("ChooseCountry"));
+        Assert.Equal("china", Page("CountryMain").Find("Main/bg").GetComponent<Image>().sprite.name);
+        Assert.True(IsOpen("KoalaPage"));
+        Assert.Equal("China", GameObject.Find("Canvas/KoalaAnimation/flag/Text").GetComponent<Text>().text);
+        Assert.Equal("china", Voice());
+
+        Host.Press(500, 300);
+        Host.Release();
+        Host.Run(1);
+        Assert.True(IsOpen("KoalaPage"));
+        Host.Press(500, 300);
+        Host.Release();
+        Host.Run(1.5f);
+        Assert.False(IsOpen("KoalaPage"));
+
+        Assert.DoesNotContain("ADManager.ShowInterstitialVideoAd(categorypage)", Host.Calls);
+        Click("Main/btn_return");
+        Assert.True(IsOpen("ChooseCountry"));
+        Assert.False(IsOpen("CountryMain"));
+        Assert.True(Shown("ChooseCountry", "asia"));
+        Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("Gchina")) > TimeSpan.FromDays(1));
+        Click("asia/point_japan");
+        Assert.Contains("ADManager.ShowInterstitialVideoAd(categorypage)", Host.Calls);
+        Assert.Equal("Japan", GameObject.Find("Canvas/KoalaAnimation/flag/Text").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void InfoShowsEveryCountrysTextAndQuitBringsBackTheButtons()
+    {
+        Start();
+        Click("btn_earth");
+        foreach (string continent in new[] { "asia", "africa", "europe", "northamerica", "southamerica", "oceania" })
+        {
+            Click("btn_" + continent);
+            foreach (Transform point in Page("ChooseCountry").Find(continent).Cast<Transform>().Where(t => t.name.StartsWith("point_")).ToList())
+            {
+                Click(continent + "/" + point.name);
+                Click("Main/btn_info");
+                Text info = Page("CountryInfo").Find("txt_info").GetComponent<Text>();
+                Assert.NotEqual("", info.text);
+                Assert.Same(Resources.Load("Font/countryinfofont/English"), info.font);
+                Assert.False(Overlay("back") || Overlay("boy"));
+                Click("btn_quit");
+                Assert.False(IsOpen("CountryInfo"));
+                Assert.True(Overlay("back") && Overlay("boy"));
+                Click("Main/btn_return");
+            }
+            Click("btn_return");
+        }
+        Assert.Contains("New Zealand's capital is Wellington", Page("CountryInfo").Find("txt_info").GetComponent<Text>().text);
+    }
+}
