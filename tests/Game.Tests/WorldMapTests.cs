@@ -194,4 +194,24 @@ public class WorldMapTests : GameTest
         }
         Assert.Contains("New Zealand's capital is Wellington", Page("CountryInfo").Find("txt_info").GetComponent<Text>().text);
     }
+
+    [Fact]
+    public void ArabicInfoIsMirroredInTheArabicFont()
+    {
+        Environment.SetEnvironmentVariable("GAME_LANGUAGE", "Arabic");
+        try
+        {
+            Start();
+            Click("btn_earth");
+            Click("btn_asia");
+            Click("asia/point_china");
+            Assert.Equal("الصين", GameObject.Find("Canvas/KoalaAnimation/flag/Text").GetComponent<Text>().text);
+            Click("Main/btn_info");
+            Text info = Page("CountryInfo").Find("txt_info").GetComponent<Text>();
+            Assert.StartsWith("عاصمة الصين بكين", info.text);
+            Assert.Equal(180, info.transform.localRotation.eulerAngles.y);
+            Assert.Same(Resources.Load("Font/Arabic"), info.font);
+        }
+        finally { Environment.SetEnvironmentVariable("GAME_LANGUAGE", null); }
+    }
 }
