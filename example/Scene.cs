@@ -34,6 +34,21 @@ public static class Scene
 
         new GameObject("GameManager").AddComponent<GameManager>();
 
+        // What the dress-up pages' prefabs place: the menu's gender, the binders on its panels, and the parts held hidden.
+        foreach (string gender in new[] { "boy", "girl" })
+        {
+            Transform prefab = Resources.Load<GameObject>(gender == "boy" ? "UIprefab/BoyDressUPGame" : "UIprefab/GirlDressUPGame").transform;
+            prefab.Find("MenuCon/Menu/gender").GetComponent<Text>().text = gender;
+            prefab.Find("MenuCon/Menu/SkinContent").gameObject.AddComponent<SkinContentBtnBind>();
+            prefab.Find("MenuCon/Menu/EyeContent").gameObject.AddComponent<EyeContentBtnBind>();
+            prefab.Find("MenuCon/Menu/HairContent").gameObject.AddComponent<HairContentBtnBind>();
+            prefab.Find("MenuCon/Menu/ClothesContent").gameObject.AddComponent<ClothesContentBtnBind>();
+            foreach (string part in new[] { "MenuCon/Menu/gender", "MenuCon/Menu/SkinContent", "MenuCon/Menu/EyeContent",
+                "MenuCon/Menu/HairContent", "MenuCon/Menu/ClothesContent", "dresstarget/EyeClose/eyeclosewhiteskin",
+                "dresstarget/EyeClose/eyecloseblackskin", "dresstarget/eyebrowMouselaugh" })
+                prefab.Find(part).gameObject.SetActive(false);
+        }
+
         // What the pages' prefabs hold hidden until the game shows it (the first-run guides, the panels).
         foreach (string hidden in HiddenInPrefabs)
         {
