@@ -49,6 +49,12 @@ public static class Scene
                 prefab.Find(part).gameObject.SetActive(false);
         }
 
+        // The country page's jigsaw: its controller and the five places where the pieces wait.
+        Transform puzzle = Resources.Load<GameObject>("UIPrefab/CountryMain").transform.Find("CountryGame/puzzlegame/PuzzleGame");
+        puzzle.Find("correntArea").localPosition = new Vector3(650, 320, 0);
+        puzzle.gameObject.AddComponent<PuzzleGameCon>().shapePos = Enumerable.Range(0, 5)
+            .Select(i => { Transform t = puzzle.Find("pos" + i); t.localPosition = new Vector3(120, 80 + 120 * i, 0); return t; }).ToList();
+
         // What the pages' prefabs hold hidden until the game shows it (the first-run guides, the panels).
         foreach (string hidden in HiddenInPrefabs)
         {
@@ -66,6 +72,7 @@ public static class Scene
         "UIPrefab/ChooseCountry:northamerica", "UIPrefab/ChooseCountry:southamerica", "UIPrefab/ChooseCountry:oceania",
         "UIPrefab/ChooseCountry:mask", "UIPrefab/ChooseCountry:lockbg",
         "UIPrefab/CountryMain:Main/mask", "UIPrefab/CountryMain:CountryGame",
+        "UIPrefab/CountryMain:CountryGame/puzzlegame",
     };
 
     /// <summary>Builds the scene and runs frames until the start menu is up.</summary>

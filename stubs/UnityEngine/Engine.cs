@@ -392,7 +392,7 @@ namespace UnityEngine
         {
             Vector3 c = transform.position, s = transform.lossyScale;
             float w = Math.Abs(size.x * s.x) / 2, h = Math.Abs(size.y * s.y) / 2;
-            return Math.Abs(p.x - (c.x + offset.x)) <= w && Math.Abs(p.y - (c.y + offset.y)) <= h;
+            return Math.Abs(p.x - (c.x + offset.x * s.x)) <= w && Math.Abs(p.y - (c.y + offset.y * s.y)) <= h;
         }
 
         internal bool Overlaps(BoxCollider2D o)

@@ -1,3 +1,4 @@
+using System.Linq;
 using DragonBones;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,8 +8,8 @@ public class CountryGameTests : GameTest
 {
     private static Transform Game { get { return Page("CountryMain").Find("CountryGame"); } }
 
-    /// <summary>Presses at a point, drags slowly (5 pixels a frame) to another and releases.</summary>
-    private static void Drag(Vector2 from, Vector2 to)
+    /// <summary>Presses at a point, drags slowly (5 pixels a frame) to another and releases there.</summary>
+    private static void Drag(Vector2 from, Vector2 to, bool release = true)
     {
         Host.Press(from.x, from.y);
         int steps = (int)(Vector2.Distance(from, to) / 5) + 1;
@@ -17,10 +18,26 @@ public class CountryGameTests : GameTest
             Vector2 p = Vector2.Lerp(from, to, (float)i / steps);
             Host.Move(p.x, p.y);
         }
-        Host.Release();
+        if (release) Host.Release();
     }
 
     private static string Caption { get { return GameObject.Find("KoalaAnimation/flag/Text").GetComponent<Text>().text; } }
+
+    /// <summary>Opens Japan's jigsaw (two attraction pictures, pieces whose corners match the 200 x 200 picture).</summary>
+    private static Transform OpenJigsaw(Texture2D first)
+    {
+        Host.Register("Texture/PuzzleGame/Attractions/japan/0", first);
+        Host.Register("Texture/PuzzleGame/Attractions/japan/1", new Texture2D(200, 200));
+        Transform clip = Host.Prefab("Texture/PuzzleGame/PuzzlePrefab/ImageClip").transform;
+        clip.Find("Left_Down").localPosition = new Vector3(-100, -100, 0);
+        clip.Find("Right_Up").localPosition = new Vector3(100, 100, 0);
+        Start();
+        Click("btn_earth");
+        Click("btn_asia");
+        Click("asia/point_japan");
+        Click("Main/Menu/btn_puzzle");
+        return Game.Find("puzzlegame/PuzzleGame");
+    }
 
     [Fact]
     public void FlagGameSnapsBothPiecesRaisesTheFlagAndEnds()
@@ -98,5 +115,50 @@ public class CountryGameTests : GameTest
         Host.Run(5.5f);
         Assert.True(IsOpen("CountryMain"));
         Assert.False(Game.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void JigsawPlacesFivePiecesEndsAndCyclesTheAttraction()
+    {
+        var fuji = new Texture2D(200, 200);
+        Transform game = OpenJigsaw(fuji);
+
+        Assert.Equal("Mount Fuji", Caption);
+        Transform[] pieces = game.Find("succeedpuzzle").Cast<Transform>().ToArray();
+        Assert.Equal(5, pieces.Length);
+        Assert.Same(fuji, pieces[0].Find("MainImage").GetComponent<Image>().sprite.texture);
+        Vector2 area = game.Find("correntArea").position;
+        for (int i = 0; i < 5; i++)
+        {
+            Drag(game.Find("pos" + i).position, area + pieces[i].GetComponent<BoxCollider2D>().offset);
+            Assert.Equal(area, (Vector2)pieces[i].position);
+            Assert.False(pieces[i].GetComponent<BoxCollider2D>().enabled);
+        }
+        Assert.True(game.Find("puzzle_partical").gameObject.activeSelf);
+        Host.Run(2.5f);
+        Assert.True(IsOpen("EatGameEndingAnimation"));
+        Host.Run(5.5f);
+        Assert.True(IsOpen("CountryMain"));
+
+        Click("Main/Menu/btn_puzzle");
+        Assert.Equal("Himeji Castle", Caption);
+        Assert.NotSame(fuji, game.Find("succeedpuzzle").GetChild(0).Find("MainImage").GetComponent<Image>().sprite.texture);
+    }
+
+    [Fact]
+    public void JigsawPieceDroppedElsewhereGoesBack()
+    {
+        Transform game = OpenJigsaw(new Texture2D(200, 200));
+        Transform piece = game.Find("succeedpuzzle").GetChild(0);
+        Vector3 waiting = piece.position;
+
+        Drag(game.Find("pos0").position, new Vector2(400, 300), release: false);
+        Assert.Equal(1, piece.localScale.x);
+        Host.Release();
+
+        Assert.Equal(waiting, piece.position);
+        Assert.Equal(0.2f, piece.localScale.x, 3);
+        Assert.True(piece.GetComponent<BoxCollider2D>().enabled);
+        Assert.False(game.Find("succeed_partical").gameObject.activeSelf);
     }
 }
