@@ -388,19 +388,26 @@ namespace UnityEngine
         public Vector2 size { get; set; }
         public Vector2 offset { get; set; }
 
+        private Vector2 Centre
+        {
+            get { Vector3 c = transform.position, s = transform.lossyScale; return new Vector2(c.x + offset.x * s.x, c.y + offset.y * s.y); }
+        }
+
+        private Vector2 Half
+        {
+            get { Vector3 s = transform.lossyScale; return new Vector2(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2); }
+        }
+
         internal bool Holds(Vector2 p)
         {
-            Vector3 c = transform.position, s = transform.lossyScale;
-            float w = Math.Abs(size.x * s.x) / 2, h = Math.Abs(size.y * s.y) / 2;
-            return Math.Abs(p.x - (c.x + offset.x * s.x)) <= w && Math.Abs(p.y - (c.y + offset.y * s.y)) <= h;
+            Vector2 c = Centre, h = Half;
+            return Math.Abs(p.x - c.x) <= h.x && Math.Abs(p.y - c.y) <= h.y;
         }
 
         internal bool Overlaps(BoxCollider2D o)
         {
-            Vector3 c = transform.position + (Vector3)offset, oc = o.transform.position + (Vector3)o.offset;
-            Vector3 s = transform.lossyScale, os = o.transform.lossyScale;
-            return Math.Abs(c.x - oc.x) * 2 <= Math.Abs(size.x * s.x) + Math.Abs(o.size.x * os.x)
-                && Math.Abs(c.y - oc.y) * 2 <= Math.Abs(size.y * s.y) + Math.Abs(o.size.y * os.y);
+            Vector2 c = Centre, h = Half, oc = o.Centre, oh = o.Half;
+            return Math.Abs(c.x - oc.x) <= h.x + oh.x && Math.Abs(c.y - oc.y) <= h.y + oh.y;
         }
     }
 
