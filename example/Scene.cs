@@ -62,6 +62,11 @@ public static class Scene
             Transform prefab = Resources.Load<GameObject>(hidden.Substring(0, at)).transform;
             prefab.Find(hidden.Substring(at + 1)).gameObject.SetActive(false);
         }
+        foreach (string on in TogglesOnInPrefabs)
+        {
+            int at = on.IndexOf(':');
+            Resources.Load<GameObject>(on.Substring(0, at)).transform.Find(on.Substring(at + 1)).GetComponent<Toggle>().isOn = true;
+        }
     }
 
     private static readonly string[] HiddenInPrefabs =
@@ -73,6 +78,16 @@ public static class Scene
         "UIPrefab/ChooseCountry:mask", "UIPrefab/ChooseCountry:lockbg",
         "UIPrefab/CountryMain:Main/mask", "UIPrefab/CountryMain:CountryGame",
         "UIPrefab/CountryMain:CountryGame/puzzlegame",
+        "UIPrefab/GameSetting:setting/setting/chooseLanguage",
+    };
+
+    // The toggles that the pages' prefabs hold switched on (the settings' switches, on as the game starts).
+    private static readonly string[] TogglesOnInPrefabs =
+    {
+        "UIPrefab/GameSetting:setting/keepeye/Model",
+        "UIPrefab/GameSetting:setting/setting/toggle_music",
+        "UIPrefab/GameSetting:setting/setting/toggle_voice",
+        "UIPrefab/GameSetting:setting/setting/toggle_sound",
     };
 
     /// <summary>Builds the scene and runs frames until the start menu is up.</summary>
