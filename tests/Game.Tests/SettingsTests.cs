@@ -128,4 +128,156 @@ public class SettingsTests : GameTest, IDisposable
         Click("btn_parent");
         Assert.Equal("Sind Sie erwachsen?", Text(Page("GameSetting"), "number/txt_msg1"));
     }
+
+    private static Transform PlayUntilABreak()
+    {
+        Start();
+        OpenSettings();
+        Click("setting/btn_keepeye");
+        Click("choosetime/GameTime/15minutes");
+        Click("setting/btn_quit");
+        Click("btn_earth");
+        Click("btn_asia");
+        Click("asia/point_china");
+        Assert.True(BackButtonImageCon.instance.transform.Find("back").gameObject.activeSelf);
+        Host.Run(899);
+        Assert.False(IsOpen("Relaxpage"));
+        Host.Run(1.5f);
+        Assert.True(IsOpen("Relaxpage"));
+        Assert.False(BackButtonImageCon.instance.transform.Find("back").gameObject.activeSelf);
+        return Page("Relaxpage");
+    }
+
+    [Fact]
+    public void EyeCareBreakComesAfterThePlayTimeAndEndsAfterTheBreakTime()
+    {
+        Transform relax = PlayUntilABreak();
+        Assert.Equal("1:59", Text(relax, "bg_time/txt_time"));
+        Host.Run(60);
+        Assert.Equal("0:59", Text(relax, "bg_time/txt_time"));
+        Host.Run(60);
+        Assert.False(IsOpen("Relaxpage"));
+        Assert.True(BackButtonImageCon.instance.transform.Find("back").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TurningEyeCareOffFromTheBreakPageClosesIt()
+    {
+        PlayUntilABreak();
+        Click("Relaxpage(Clone)/btn_setting");
+        Transform page = Page("GameSetting");
+        Assert.True(page.Find("number").gameObject.activeSelf);
+        Type("1980");
+        Click("number/btn_check");
+        Assert.True(page.Find("setting/keepeye").gameObject.activeInHierarchy);
+
+        Click("keepeye/Model");
+        Host.Run(1);
+        Assert.False(IsOpen("Relaxpage"));
+        Assert.False(page.Find("setting/keepeye/choosetime").gameObject.activeSelf);
+        Click("setting/btn_quit");
+        Assert.True(IsOpen("StartScene"));
+        Assert.True(BackButtonImageCon.instance.transform.Find("back").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void OtherSettingsButtonsRestoreOpenPopupsAndLinks()
+    {
+        Start();
+        OpenSettings();
+        Click("setting/setting/btn_restore");
+        Assert.Contains("IapAdapter.restore", Host.Calls);
+        Assert.False(IapManager.instance.isBuyNoads());
+        Click("setting/setting/btn_exchange");
+        Assert.True(GameObject.Find("UIRoot/PopupRoot/UI_Exchange").activeSelf);
+        Assert.False(Scene.Click("setting/setting/btn_about"));
+        Click("setting/setting/btn_evaluation");
+        Click("setting/setting/btn_serviceTerms");
+        Click("setting/setting/btn_privacypolicy");
+        Click("setting/btn_social");
+        Click("social/other/btn_twtter");
+        Assert.Equal(new[] {
+            "OpenURL https://play.google.com/store/apps/details?id=com.examplestudio.worldmap",
+            "OpenURL http://www.examplestudio.example/ios/Terms_of_sevrice.html",
+            "OpenURL http://www.examplestudio.example/ios/Privacy_policy.html" }, Host.Calls.Where(c => c.StartsWith("OpenURL")));
+    }
+
+    private static Transform MoreGames()
+    {
+        GameObject more = Host.Placeholder("UI_morebtn", Page("StartScene"));
+        more.transform.Find("more").gameObject.SetActive(false);
+        more.AddComponent<UI_morebtn>().isConfirm = true;
+        Host.Frame();
+        Click("UI_morebtn/btn_more");
+        return more.transform;
+    }
+
+    [Fact]
+    public void MoreGamesCardsAskTheParentalGateAndTheWorldMapCardClosesThePanel()
+    {
+        Start();
+        Transform more = MoreGames();
+        Assert.True(more.Find("more").gameObject.activeSelf);
+        Transform content = more.Find("more/Rect/Content_h");
+        Assert.Equal(17, content.childCount);
+        Assert.Equal("Kids Words", Text(content, "kidsword/txt_info"));
+        Assert.Equal("Download", Text(content, "kidsword/bg_download/txt_download"));
+        Click("kidsword/btn_more");
+        Assert.NotNull(GameObject.Find("Canvas/ParentalGate(Clone)"));
+        Click("number/btn_quit");
+        Assert.Null(GameObject.Find("Canvas/ParentalGate(Clone)"));
+        Click("worldMap/btn_more");
+        Assert.False(more.Find("more").gameObject.activeSelf);
+        Assert.Null(GameObject.Find("Canvas/ParentalGate(Clone)"));
+    }
+
+    [Fact]
+    public void ParentalGateAgreesForAgesFrom16To100AndQuitDisagrees()
+    {
+        Start();
+        MoreGames();
+        string answers = "";
+        int year = DateTime.Now.Year;
+        foreach (int age in new[] { 15, 101, 16, 100, 0 })
+        {
+            Click("kidsword/btn_more");
+            ParentalGate gate = GameObject.Find("Canvas/ParentalGate(Clone)").GetComponent<ParentalGate>();
+            gate.onParentAgree += () => answers += "agree " + age + ";";
+            gate.onParentNotAgree += () => answers += "quit;";
+            Type((year - age) + "9");
+            Click("number/btn_delete");
+            Assert.Equal((year - age).ToString().Substring(0, 3), Text(gate.transform, "number/txt_date"));
+            Type((year - age).ToString().Substring(3));
+            Click(age == 0 ? "number/btn_quit" : "number/btn_check");
+            if (age == 15 || age == 101)
+            {
+                Assert.Equal("", Text(gate.transform, "number/txt_date"));
+                Assert.Equal("wrong", Source("sound").clip.name);
+                Click("number/btn_quit");
+            }
+        }
+        Assert.Equal("quit;quit;agree 16;agree 100;quit;", answers);
+    }
+
+    [Fact]
+    public void NumberBoxHidesWhenTheCodesRulePassesAndQuitClosesTheSettings()
+    {
+        Host.Prefab("UIPrefab/GameSetting").transform.Find("NumBox").gameObject.AddComponent<UI_NumBoxCon>();
+        Start();
+        Click("btn_parent");
+        Transform box = Page("GameSetting").Find("NumBox");
+        Type("1998", "NumBox/");
+        Click("NumBox/btn_confirm");
+        Assert.True(box.gameObject.activeSelf);
+        Assert.Equal("1998", Text(box, "img_input/Text"));
+        Click("NumBox/btn_quit");
+        Assert.False(IsOpen("GameSetting"));
+        Assert.True(IsOpen("StartScene"));
+
+        Click("btn_parent");
+        Type("19979", "NumBox/");
+        Assert.Equal("1997", Text(box, "img_input/Text"));
+        Click("NumBox/btn_confirm");
+        Assert.False(box.gameObject.activeSelf);
+    }
 }
