@@ -208,7 +208,7 @@ public class WorldMapTests : GameTest
             Assert.Equal("الصين", GameObject.Find("Canvas/KoalaAnimation/flag/Text").GetComponent<Text>().text);
             Click("Main/btn_info");
             Text info = Page("CountryInfo").Find("txt_info").GetComponent<Text>();
-            Assert.StartsWith("عاصمة الصين بكين", info.text);
+            Assert.StartsWith("عاصمة الصين هي بكين", info.text);
             Assert.Equal(180, info.transform.localRotation.eulerAngles.y);
             Assert.Same(Resources.Load("Font/Arabic"), info.font);
         }
