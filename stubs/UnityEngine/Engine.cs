@@ -420,17 +420,24 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
+        internal static readonly List<BoxCollider2D> all = new List<BoxCollider2D>();
+
         private static List<BoxCollider2D> Live()
         {
-            return Host.SceneTransforms().Where(t => t.gameObject.activeInHierarchy)
-                .SelectMany(t => t.gameObject.components.OfType<BoxCollider2D>())
-                .Where(c => c.enabled && (c.size.x != 0 || c.size.y != 0)).ToList();
+            all.RemoveAll(c => c.IsDead);
+            return all.Where(c => c.enabled && c.gameObject.activeInHierarchy && (c.size.x != 0 || c.size.y != 0)).ToList();
         }
 
         /// <summary>Hits the collider drawn last (latest in hierarchy order) whose rectangle holds the point.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
-            return new RaycastHit2D { collider = Live().LastOrDefault(c => c.Holds(origin)) };
+            List<BoxCollider2D> hits = Live().Where(c => c.Holds(origin)).ToList();
+            if (hits.Count > 1)
+            {
+                List<Transform> order = Host.SceneTransforms();
+                hits = hits.OrderBy(c => order.IndexOf(c.transform)).ToList();
+            }
+            return new RaycastHit2D { collider = hits.LastOrDefault() };
         }
 
         /// <summary>Sends OnTriggerEnter2D, OnTriggerStay2D and OnTriggerExit2D to both sides of each pair.</summary>

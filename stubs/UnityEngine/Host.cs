@@ -37,27 +37,26 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.time = (float)(Time.frameCount / 30.0);
-            foreach (MonoBehaviour mb in Live())
+            behaviours.RemoveAll(b => b.IsDead);
+            List<MonoBehaviour> live = behaviours.ToList();
+            foreach (MonoBehaviour mb in live)
                 if (!mb.started && mb.isActiveAndEnabled)
                 {
                     mb.started = true;
                     if (Call(mb, "Start") is IEnumerator e) mb.StartCoroutine(e);
                 }
-            foreach (MonoBehaviour mb in Live()) if (mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
+            foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
             Physics2D.Step();
-            foreach (MonoBehaviour mb in Live()) if (mb.isActiveAndEnabled && mb.started) Call(mb, "Update");
-            foreach (MonoBehaviour mb in Live())
-                foreach (Coroutine c in mb.routines.ToList())
-                {
-                    if (mb.IsDead || !mb.go.activeInHierarchy) break;
-                    if (!c.done && c.Ready) c.Step();
-                }
+            foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && mb.started) Call(mb, "Update");
+            foreach (MonoBehaviour mb in live)
+                for (int i = 0; i < mb.routines.Count && mb.go.activeInHierarchy && !mb.IsDead; i++)
+                    if (!mb.routines[i].done && mb.routines[i].Ready) mb.routines[i].Step();
             foreach (Pending p in invokes.Where(p => p.time <= Time.time + 0.0001f).ToList())
             {
                 invokes.Remove(p);
                 if (!p.target.IsDead) Call(p.target, p.method);
             }
-            foreach (MonoBehaviour mb in Live()) if (mb.isActiveAndEnabled && mb.started) Call(mb, "LateUpdate");
+            foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && mb.started) Call(mb, "LateUpdate");
             foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
             destroyQueue.Clear();
             Input.EndFrame();
@@ -114,26 +113,29 @@ namespace UnityEngine
             Resources.cache.Clear();
             PlayerPrefs.DeleteAll();
             Physics2D.touching.Clear();
+            Physics2D.all.Clear();
             Random.Seed(0);
             OnReset?.Invoke();
         }
 
-        private static List<MonoBehaviour> Live()
+        internal static List<Transform> Walk(Transform t)
         {
-            behaviours.RemoveAll(b => b.IsDead);
-            return behaviours.ToList();
+            var list = new List<Transform>();
+            Collect(t, list);
+            return list;
         }
 
-        internal static IEnumerable<Transform> Walk(Transform t)
+        private static void Collect(Transform t, List<Transform> list)
         {
-            yield return t;
-            foreach (Transform c in t.children.ToList())
-                foreach (Transform d in Walk(c)) yield return d;
+            list.Add(t);
+            foreach (Transform c in t.children) Collect(c, list);
         }
 
-        internal static IEnumerable<Transform> SceneTransforms()
+        internal static List<Transform> SceneTransforms()
         {
-            return roots.ToList().SelectMany(r => Walk(r.transform));
+            var list = new List<Transform>();
+            foreach (GameObject r in roots) Collect(r.transform, list);
+            return list;
         }
 
         internal static object Call(object target, string name, params object[] args)
@@ -237,6 +239,7 @@ namespace UnityEngine
                 cc.go = copy;
                 if (cc is MonoBehaviour mb) ResetBehaviour(mb);
                 copy.components.Add(cc);
+                if (cc is BoxCollider2D box) Physics2D.all.Add(box);
                 map[c] = cc;
             }
             foreach (Transform child in st.children) CloneTree(child.gameObject, ct, map);

@@ -118,6 +118,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
             components.Add(c);
+            if (c is BoxCollider2D box) Physics2D.all.Add(box);
             if (c is MonoBehaviour mb && activeInHierarchy) Host.Awaken(mb);
             return c;
         }
