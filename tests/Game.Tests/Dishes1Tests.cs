@@ -1,0 +1,148 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Dishes 1 to 6. Local points are screen points: the dish sits at the screen's origin. Trays slide in to (400, -280);
+// the board, pan, oven and plate the food is dropped on sit at (0, 0); the koala at (-300, 150).
+public class Dishes1Tests : GameTest
+{
+    static string country;
+
+    static Transform Food(string path) { return Page("CountryMain").Find("CountryGame/cookgame/" + country + "/" + path); }
+
+    static float Alpha(string path) { return Food(path).GetComponent<Image>().color.a; }
+
+    static bool Shown(string path) { return Food(path).gameObject.activeInHierarchy; }
+
+    // A dish prefab: its trays off screen, the parts the game fades in transparent, the plate and the koala, the hidden parts.
+    static GameObject Dish(string name, string[] trays, string[] faded, params string[] hidden)
+    {
+        country = name;
+        GameObject dish = Dish(name);
+        Part(dish, "RightDownPos", 400, -280);
+        foreach (string food in trays)
+        {
+            Part(dish, "tray/tray_" + food, 900, -280);
+            Part(dish, "tray/tray_" + food + "/" + food, 0, 0, 100, 100, "tray");
+        }
+        Faded(dish, faded);
+        Part(dish, "plate_target/completefood", 0, 0, 200, 200, "cook").GetComponent<BoxCollider2D>().enabled = false;
+        Part(dish, "eat_bg/koala", -300, 150, 100, 100).gameObject.AddComponent<KolaEatingAnimation>();
+        Hide(dish, "plate_target", "eat_bg", "ingredients");
+        Hide(dish, hidden);
+        return dish;
+    }
+
+    // What the spatula stirs: a 20 x 20 box at (-60, 210) of its board, reached by dragging the spatula to x = -55.
+    static void Stirred<T>(GameObject dish, string path, bool enabled = false) where T : Component
+    {
+        BoxCollider2D box = Part(dish, path, 0, 0, 20, 20).GetComponent<BoxCollider2D>();
+        box.offset = new Vector2(-60, 210);
+        box.enabled = enabled;
+        box.gameObject.AddComponent<T>();
+    }
+
+    // Opens the cooking game from the country page and checks the announcer names the dish.
+    static void Open(string point, string caption)
+    {
+        OpenCookGame(point);
+        Host.Run(1);
+        Assert.Equal(caption, KoalaAnimationMan.instance.transform.Find("flag/Text").GetComponent<Text>().text);
+    }
+
+    // Drags the next tray's food onto the board and checks the layer it fades in.
+    static void Add(params string[] layers)
+    {
+        foreach (string layer in layers)
+        {
+            Drag(400, -280, 0, 0);
+            Host.Run(1.5f);
+            Assert.True(Alpha(layer) == 1, layer);
+        }
+    }
+
+    static void Tap(float x, float y) { Drag(x, y, x, y); }
+
+    // Drags the finished plate to the koala: it eats and laughs, and the ending page returns to the country page.
+    static void Eat()
+    {
+        Assert.True(Shown("plate_target/completefood"));
+        Drag(0, -153.5f, -300, 150);
+        Assert.Equal("MouseEat", Food("eat_bg/koala/mouth").GetComponent<Animator>().state);
+        Host.Run(2.5f);
+        Assert.Equal("MouseLaugh", Food("eat_bg/koala/mouth").GetComponent<Animator>().state);
+        Host.Run(2);
+        Assert.True(IsOpen("EatGameEndingAnimation"));
+        Host.Run(5);
+        Assert.True(IsOpen("CountryMain"));
+        Assert.False(Page("CountryMain").Find("CountryGame").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MeatPie()
+    {
+        string[] layers = { "beef", "beef/onion", "beef/bruschetta", "beef/blackpepper", "beef/beefsoup", "beef/flour" };
+        GameObject dish = Dish("australia", new[] { "beef", "onion", "bruschetta", "blackpepper", "beefsoup", "flour", "meatfilling", "pietop", "beefpie" },
+            new[] { "inductioncooker/beefinpot", "cuttingboard/pie_inside", "cuttingboard/pie_top", "oven/oven_close", "plate_target/completefood" },
+            "cuttingboard", "oven");
+        foreach (string layer in layers) Faded(dish, "inductioncooker/" + layer);
+        Stirred<BeefCollider>(dish, "inductioncooker/beef", true);
+        Part(dish, "inductioncooker/spatula", 900, 41, 80, 80, "tray");
+        Part(dish, "inductioncooker/spatula_con", 0, 0, 40, 40);
+        Hide(dish, "inductioncooker/spatula_con");
+        dish.AddComponent<BeefSteakCon>();
+        Open("oceania/point_austrilia", "Meat Pie");
+        foreach (string layer in layers) Add("inductioncooker/" + layer);
+        Tap(550, 41);
+        Assert.True(Shown("inductioncooker/spatula_con"));
+        Drag(-25, 215, -55, 215);
+        Host.Run(3);
+        Assert.Equal(1, Alpha("inductioncooker/beefinpot"));
+        Assert.False(Shown("inductioncooker"));
+        Add("cuttingboard/pie_inside", "cuttingboard/pie_top");
+        Assert.True(Shown("oven"));
+        Drag(400, -280, 0, 0);
+        Host.Run(4);
+        Assert.False(Shown("oven"));
+        Eat();
+    }
+
+    [Fact]
+    public void PotatoPie()
+    {
+        string[] layers = { "egg", "pepper", "avocado", "tuna", "olive" };
+        GameObject dish = Dish("peru", new[] { "egg", "pepper", "avocado", "tuna", "olive", "mixed" },
+            new[] { "cuttingboard/potato_cut", "cuttingboard/liquid/potato_mash", "cuttingboard/liquid/mixed", "oven/oven_close", "plate_target/completefood" },
+            "cuttingboard/liquid", "cuttingboard/knife_cut", "cuttingboard/spatula_con", "oven");
+        foreach (string layer in layers) Faded(dish, "cuttingboard/liquid/" + layer);
+        Part(dish, "cuttingboard/knife", 900, 100, 80, 80, "tray");
+        Part(dish, "cuttingboard/spatula", 900, 100, 80, 80, "tray");
+        Part(dish, "cuttingboard/potato/line", -150, 0, 20, 100).gameObject.AddComponent<PotatoPieCollider>().GetComponent<BoxCollider2D>().enabled = false;
+        Faded(dish, "cuttingboard/potato/line");
+        Part(dish, "cuttingboard/knife_cut", 200, 0, 60, 60);
+        Part(dish, "cuttingboard/liquid/potato_cut", 0, 0, 100, 100, "tray").GetComponent<BoxCollider2D>().enabled = false;
+        Stirred<PotatopieLiquidCollider>(dish, "cuttingboard/liquid");
+        Part(dish, "cuttingboard/spatula_con", 0, 0, 40, 40);
+        dish.AddComponent<PotatoPieCon>();
+        Open("southamerica/point_peru", "Potato Pie");
+        Tap(400, 100);
+        Host.Run(1);
+        Assert.Equal(1, Alpha("cuttingboard/potato/line"));
+        Drag(200, 0, -140, 0);
+        Host.Run(1.5f);
+        Assert.False(Shown("cuttingboard/potato"));
+        Assert.True(Shown("cuttingboard/liquid/point"));
+        Tap(0, 0);
+        Host.Run(1);
+        Assert.Equal(1, Alpha("cuttingboard/liquid/potato_mash"));
+        foreach (string layer in layers) Add("cuttingboard/liquid/" + layer);
+        Tap(400, 100);
+        Drag(25, 210, -55, 210);
+        Host.Run(3);
+        Assert.Equal(1, Alpha("cuttingboard/liquid/mixed"));
+        Assert.True(Shown("oven"));
+        Drag(400, -280, 0, 0);
+        Host.Run(4);
+        Eat();
+    }
+}
