@@ -145,4 +145,129 @@ public class Dishes1Tests : GameTest
         Host.Run(4);
         Eat();
     }
+
+    [Fact]
+    public void SquidAndChips()
+    {
+        GameObject dish = Dish("britain", new[] { "flour", "squidraw", "potato", "squid" },
+            new[] { "cuttingboard/potato/line", "cuttingboard/potato_cut", "cuttingboard/liquid/flour", "cuttingboard/liquid/squidraw", "cuttingboard/liquid/squid",
+                "inductioncooker/potato/potato_cook", "inductioncooker/squid/squid_cook" },
+            "cuttingboard/liquid", "cuttingboard/knife_cut", "inductioncooker");
+        Faded(dish, "inductioncooker/potato", "inductioncooker/squid");
+        Part(dish, "cuttingboard/knife", 900, 100, 80, 80, "tray");
+        Part(dish, "cuttingboard/potato/line", -150, 0, 20, 100).gameObject.AddComponent<PotatoCut>().GetComponent<BoxCollider2D>().enabled = false;
+        Part(dish, "cuttingboard/knife_cut", 200, 0, 60, 60);
+        dish.AddComponent<FrySquidCon>();
+        Open("europe/point_britain", "Fish & Chips");
+        Tap(410, 100);
+        Host.Run(1);
+        Assert.Equal(1, Alpha("cuttingboard/potato/line"));
+        Drag(200, 0, -140, 0);
+        Host.Run(1.5f);
+        Assert.False(Shown("cuttingboard/potato"));
+        Assert.True(Shown("cuttingboard/liquid"));
+        Add("cuttingboard/liquid/flour", "cuttingboard/liquid/squid");
+        Assert.True(Shown("inductioncooker"));
+        Add("inductioncooker/potato/potato_cook");
+        Drag(400, -280, 0, 0);
+        Host.Run(3.5f);
+        Assert.Equal(1, Alpha("inductioncooker/squid/squid_cook"));
+        Eat();
+    }
+
+    [Fact]
+    public void EgyptianSalad()
+    {
+        string[] layers = { "tomato", "cucumber", "onion", "pepper", "saladdressing" };
+        GameObject dish = Dish("egypt", new[] { "tomato", "cucumber", "onion", "pepper", "saladdressing", "vinegar" },
+            new[] { "cuttingboard/tomato/line", "cuttingboard/cucumber/line", "cuttingboard/tomato_cut", "cuttingboard/cucumber_cut", "plate_target/completefood/vinegar" },
+            "cuttingboard/cucumber", "cuttingboard/knife_cut");
+        foreach (string layer in layers) Faded(dish, "plate_target/completefood/" + layer);
+        Part(dish, "cuttingboard/knife", 900, -64, 80, 80, "tray");
+        Part(dish, "cuttingboard/tomato/line", -150, 0, 20, 100).gameObject.AddComponent<TomatoCut>().GetComponent<BoxCollider2D>().enabled = false;
+        Part(dish, "cuttingboard/cucumber/line", -150, 0, 20, 100).gameObject.AddComponent<CuccmbercutToPart>().GetComponent<BoxCollider2D>().enabled = false;
+        Part(dish, "cuttingboard/knife_cut", 200, 0, 60, 60);
+        dish.AddComponent<SaladCon>();
+        Open("africa/point_egypt", "Egyptian Salad");
+        Tap(410, -64);
+        Host.Run(1);
+        Assert.Equal(1, Alpha("cuttingboard/tomato/line"));
+        Drag(200, 0, -140, 0);
+        Host.Run(2.5f);
+        Assert.False(Shown("cuttingboard/tomato"));
+        Assert.True(Shown("cuttingboard/cucumber"));
+        Tap(410, -64);
+        Host.Run(1);
+        Drag(396, 0, -140, 0);
+        Host.Run(2.5f);
+        Assert.False(Shown("cuttingboard"));
+        Assert.True(Shown("plate_target"));
+        foreach (string layer in layers) Add("plate_target/completefood/" + layer);
+        Drag(400, -280, 0, 0);
+        Host.Run(3);
+        Eat();
+    }
+
+    [Fact]
+    public void Donuts()
+    {
+        string[] layers = { "flour", "vanilla", "egg", "sugar", "salt", "cornoil" };
+        GameObject dish = Dish("netherlands", new[] { "flour", "vanilla", "egg", "sugar", "salt", "cornoil", "mixed", "mold", "chocolate", "colorsugar", "starsugar" },
+            new[] { "cuttingboard/mixed", "cuttingboard/mold", "cuttingboard/mold_finish", "oven/oven_close", "plate_target/completefood/chocolate",
+                "plate_target/completefood/colorsugar", "plate_target/completefood/starsugar", "plate_target/completefood" },
+            "cuttingboard/spatula_con", "cuttingboard/rotatePoint", "oven");
+        foreach (string layer in layers) Faded(dish, "cuttingboard/liquid/" + layer);
+        Part(dish, "cuttingboard/spatula", 900, 100, 80, 80, "tray");
+        Stirred<DonutCollider>(dish, "cuttingboard/liquid");
+        Part(dish, "cuttingboard/spatula_con", 0, 0, 40, 40);
+        dish.AddComponent<DonutCon>();
+        Open("europe/point_netherlands", "Donuts");
+        foreach (string layer in layers) Add("cuttingboard/liquid/" + layer);
+        Tap(420, 100);
+        Assert.True(Shown("cuttingboard/rotatePoint"));
+        Drag(25, 210, -55, 210);
+        Host.Run(3);
+        Assert.False(Shown("cuttingboard/rotatePoint"));
+        Assert.False(Shown("cuttingboard/liquid"));
+        Assert.Equal(1, Alpha("cuttingboard/mold"));
+        Add("cuttingboard/mold_finish");
+        Assert.True(Shown("oven"));
+        Drag(400, -280, 0, 0);
+        Host.Run(3.5f);
+        Assert.True(Shown("plate_target"));
+        Add("plate_target/completefood/chocolate", "plate_target/completefood/colorsugar");
+        Drag(400, -280, 0, 0);
+        Host.Run(4);
+        Eat();
+    }
+
+    [Fact]
+    public void FriedOysters()
+    {
+        string[] layers = { "cuttingboard/liquid/oyster_raw", "cuttingboard/liquid/egg", "cuttingboard/liquid/flour" };
+        GameObject dish = Dish("newzealand", new[] { "oyster", "egg", "flour", "oystermix" },
+            new[] { "cuttingboard/oyster_meat", "cuttingboard/liquid/mixed", "inductioncooker/fryoyster", "inductioncooker/oysterinpot", "plate_target/completefood" },
+            "cuttingboard/liquid", "cuttingboard/spatula_con", "inductioncooker");
+        Faded(dish, layers);
+        Part(dish, "cuttingboard/oyster_shell", 0, 0, 100, 100, "tray");
+        Part(dish, "cuttingboard/spatula", 900, 100, 80, 80, "tray");
+        Stirred<OysterCollider>(dish, "cuttingboard/liquid");
+        Part(dish, "cuttingboard/spatula_con", 0, 0, 40, 40);
+        dish.AddComponent<OysterCon>();
+        Open("oceania/point_newzealand", "Fried Oysters");
+        Tap(0, 0);
+        Host.Run(1.5f);
+        Assert.False(Shown("point"));
+        Assert.True(Shown("cuttingboard/liquid"));
+        Add(layers);
+        Tap(420, 100);
+        Drag(25, 210, -55, 210);
+        Host.Run(2.5f);
+        Assert.Equal(1, Alpha("cuttingboard/liquid/mixed"));
+        Assert.True(Shown("inductioncooker"));
+        Drag(400, -280, 0, 0);
+        Host.Run(5.5f);
+        Assert.Equal(1, Alpha("inductioncooker/oysterinpot"));
+        Eat();
+    }
 }
