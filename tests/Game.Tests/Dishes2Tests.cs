@@ -131,4 +131,127 @@ public class Dishes2Tests : GameTest
         Assert.Equal(1, Alpha("plate_target/completefood/sauce"));
         Eat();
     }
+
+    [Fact]
+    public void CornCakeWithMeat()
+    {
+        GameObject dish = Dish2("mexico", "meat/pork", "onion", "vanilla", "pineapple");
+        Board<CutColliderDetect>(dish, "pineapple");
+        Stove<fryColliderDetect>(dish, "meat");
+        Part(dish, "plate_target", -300, -150);
+        Part(dish, "plate_target/corncake", 0, 0, 150, 150).GetComponent<BoxCollider2D>().enabled = false;
+        Faded(dish, "inductioncooker/meat_cooked", "plate_target/corncake/pork", "plate_target/corncake/onion",
+            "plate_target/corncake/vanilla", "plate_target/corncake/pineapple");
+        Hide(dish, "inductioncooker", "plate_target", "plate_target/point");
+        dish.AddComponent<cornmeat>();
+        Open("northamerica/point_mexico", "Tortilla Meat Rolls");
+
+        Cut("pineapple", 1.5f);
+        Assert.True(Shown("inductioncooker"));
+        Stir(3);
+        Assert.Equal(1, Alpha("inductioncooker/meat_cooked"));
+        Assert.True(Shown("plate_target"));
+        foreach (string food in new[] { "pork", "onion", "vanilla", "pineapple" })
+        {
+            Add(-300, -150);
+            Assert.Equal(1, Alpha("plate_target/corncake/" + food));
+        }
+        Assert.True(Shown("plate_target/point"));
+        Drag(-300, -150, -300, -150);
+        Host.Run(3);
+        Assert.False(Shown("plate_target/corncake"));
+        Assert.Equal(1, Alpha("plate_target/completefood"));
+        Eat();
+    }
+
+    [Fact]
+    public void Dumplings()
+    {
+        GameObject dish = Dish2("china", "meat/pork", "vegetables", "dumpling");
+        Part(dish, "cuttingboard/rolling", 900, -52, 80, 80, "tray");
+        Part(dish, "cuttingboard/dough", 0, 0, 100, 100).gameObject.AddComponent<RollingDetect>();
+        Part(dish, "cuttingboard/rolling_con", 200, 0, 40, 40);
+        Part(dish, "plate_target", -300, -150);
+        Part(dish, "plate_target/flake", 0, 0, 150, 150).GetComponent<BoxCollider2D>().enabled = false;
+        Part(dish, "inductioncooker", -300, -150);
+        Faded(dish, "cuttingboard/flake", "plate_target/flake/pork", "plate_target/flake/vegetables", "inductioncooker/boil_water");
+        Hide(dish, "cuttingboard/rolling_con", "plate_target", "plate_target/point", "inductioncooker");
+        dish.AddComponent<DumplingCon>();
+        Open("asia/point_china", "Pork Dumplings");
+
+        Drag(425, -52, 425, -52);
+        Assert.True(Shown("cuttingboard/rolling_con"));
+        Drag(200, 0, 0, 0);
+        Host.Run(3);
+        Assert.Equal(1, Alpha("cuttingboard/flake"));
+        Assert.True(Shown("plate_target"));
+        Add(-300, -150);
+        Assert.Equal(1, Alpha("plate_target/flake/pork"));
+        Add(-300, -150);
+        Assert.True(Shown("plate_target/point"));
+        Drag(-300, -150, -300, -150);
+        Host.Run(4);
+        Assert.True(Shown("inductioncooker"));
+        Assert.Equal(new Vector2(400, -280), At("tray/tray_dumpling"));
+        Add(-300, -150, 3.5f);
+        Assert.Equal(1, Alpha("inductioncooker/boil_water"));
+        Eat();
+    }
+
+    [Fact]
+    public void CurryChicken()
+    {
+        string[] foods = { "chicken", "potato", "carrot", "mushroom", "pea", "tomato", "curry", "blackpepper" };
+        GameObject dish = Dish2("india", foods);
+        Board<CutwholeTopart>(dish, "chicken");
+        Stove<CurryChickenFinishDetect>(dish, "chicken");
+        Faded(dish, "inductioncooker/chicken", "inductioncooker/finish");
+        foreach (string food in foods) Faded(dish, "inductioncooker/chicken/" + (food == "chicken" ? "chicken_cook" : food));
+        Hide(dish, "inductioncooker", "plate_target");
+        dish.AddComponent<CurryChickenCon>();
+        Open("asia/point_india", "Curry Chicken");
+
+        Cut("chicken", 3.5f);
+        Assert.True(Shown("inductioncooker"));
+        foreach (string food in foods)
+        {
+            Add(0, 0, 1.5f);
+            Assert.Equal(1, Alpha("inductioncooker/chicken/" + (food == "chicken" ? "chicken_cook" : food)));
+        }
+        Stir(5.5f);
+        Assert.Equal(1, Alpha("inductioncooker/finish"));
+        Assert.False(Shown("inductioncooker"));
+        Assert.Equal(1, Alpha("plate_target/completefood"));
+        Eat();
+    }
+
+    [Fact]
+    public void Pasta()
+    {
+        string[] foods = { "tomato", "noodles", "blackpepper", "salt" };
+        GameObject dish = Dish2("italy", "pasta", "meatraw", "tomato", "noodles", "blackpepper", "salt");
+        Stove<PastaSpatulaCollider>(dish, "pot", -43);
+        dish.transform.Find("inductioncooker/pot").GetComponent<BoxCollider2D>().enabled = false;
+        Faded(dish, "inductioncooker/water/raw_noodles", "inductioncooker/water/cook_noodles", "inductioncooker/fry", "inductioncooker/finishfood");
+        foreach (string food in foods) Faded(dish, "inductioncooker/fry/" + food);
+        Hide(dish, "inductioncooker/fry", "plate_target");
+        dish.AddComponent<PastaCon>();
+        Open("europe/point_italy", "Spaghetti");
+
+        Add(0, 0, 4);
+        Assert.Equal(1, Alpha("inductioncooker/water/cook_noodles"));
+        Assert.False(Shown("inductioncooker/water"));
+        Assert.True(Shown("inductioncooker/fry"));
+        Add(0, 0);
+        Assert.Equal(1, Alpha("inductioncooker/fry"));
+        foreach (string food in foods)
+        {
+            Add(0, 0);
+            Assert.Equal(1, Alpha("inductioncooker/fry/" + food));
+        }
+        Stir(5.5f);
+        Assert.Equal(1, Alpha("inductioncooker/finishfood"));
+        Assert.Equal(1, Alpha("plate_target/completefood"));
+        Eat();
+    }
 }
