@@ -108,7 +108,6 @@ public class Dishes4Tests : GameTest
     [Fact]
     public void BaguetteKneadedRolledCutAndBaked()
     {
-        string[] foods = { "flour", "yeast", "sugar", "salt", "water" };
         GameObject dish = NewDish("france", "flour", "yeast", "sugar", "salt", "water", "bread");
         Board(dish, "flour", "yeast", "sugar", "salt", "water", "mixed");
         dish.transform.Find("cuttingboard/liquid").gameObject.AddComponent<BaguetteLiquidCollider>();
@@ -121,7 +120,7 @@ public class Dishes4Tests : GameTest
         Faded(dish, "cuttingboard/dough", "cuttingboard/dough_cut", "cuttingboard/dough_finish", "cuttingboard/dough_bread", "oven/oven_close");
         Hide(dish, "cuttingboard/rolling_con", "cuttingboard/knife_con", "cuttingboard/point", "oven");
         Open<BaguetteCon>(dish, "europe/point_france", "French Baguette");
-        foreach (string food in foods) Drop(0, 0, "cuttingboard/liquid/" + food);
+        foreach (string food in new[] { "flour", "yeast", "sugar", "salt", "water" }) Drop(0, 0, "cuttingboard/liquid/" + food);
         Mix(400);
         Host.Run(1);
         Assert.False(Shown("cuttingboard/liquid"));
@@ -141,6 +140,92 @@ public class Dishes4Tests : GameTest
         Drop(0, 0, "plate_target/completefood");
         Host.Run(3);
         Assert.False(Shown("oven"));
+        Eat();
+    }
+
+    [Fact]
+    public void SausageMixedFilledBoiledAndFried()
+    {
+        GameObject dish = NewDish("germany", "pork", "egg", "seasoning", "sausagemix", "sausageraw", "sausageboil");
+        Board(dish, "pork_raw", "egg", "seasoning", "mixed");
+        dish.transform.Find("cuttingboard/liquid").gameObject.AddComponent<SausageCollider>();
+        Faded(dish, "cuttingboard/casings", "cuttingboard/sausage", "inductioncooker/boilsausage", "inductioncooker/boilsausage/sausage_boiled",
+            "inductioncooker/frysausage/boil", "inductioncooker/sausageinpot");
+        Part(dish, "inductioncooker", -200, 0);
+        Hide(dish, "inductioncooker", "inductioncooker/frysausage");
+        Open<SausageCon>(dish, "europe/point_germany", "Nuremberg Sausages");
+        foreach (string food in new[] { "pork_raw", "egg", "seasoning" }) Drop(0, 0, "cuttingboard/liquid/" + food);
+        Mix(420);
+        Host.Run(1);
+        Assert.Equal(1, Alpha("cuttingboard/casings"));
+        Drop(0, 0, "cuttingboard/sausage");
+        Assert.False(Shown("cuttingboard"));
+        Drag(400, -280, -200, 0);
+        Host.Run(5);
+        Assert.Equal(1, Alpha("inductioncooker/boilsausage/sausage_boiled"));
+        Assert.Equal(1, Alpha("inductioncooker/frysausage/boil"));
+        Drop(-200, 0, "inductioncooker/frysausage");
+        Host.Run(4);
+        Assert.False(Shown("inductioncooker"));
+        Eat();
+    }
+
+    [Fact]
+    public void ChickenBunFilledAndFried()
+    {
+        GameObject dish = NewDish("brazil", "chicken", "cheese", "bayleaf", "lemon", "mixed", "bun");
+        Board(dish, "chicken", "cheese", "bayleaf", "lemon", "mixed");
+        dish.transform.Find("cuttingboard/liquid").gameObject.AddComponent<ChickenbagLiquidCollider>();
+        Faded(dish, "cuttingboard/bun", "inductioncooker/frybun", "inductioncooker/buninpot");
+        Part(dish, "inductioncooker/pot", -200, 0);
+        Hide(dish, "inductioncooker", "cuttingboard/flake");
+        Open<ChickenbagCon>(dish, "southamerica/point_brazil", "Chicken Croquettes");
+        foreach (string food in new[] { "chicken", "cheese", "bayleaf", "lemon" }) Drop(0, 0, "cuttingboard/liquid/" + food);
+        Mix(400);
+        Assert.True(Shown("cuttingboard/flake"));
+        Drop(0, 0, "cuttingboard/bun");
+        Host.Run(0.5f);
+        Assert.False(Shown("cuttingboard"));
+        Drop(-200, 0, "inductioncooker/frybun");
+        Host.Run(3);
+        Eat();
+    }
+
+    [Fact]
+    public void CucumberYogurtCutMixedAndChilled()
+    {
+        string[] foods = { "yogurt", "cucumber", "garlic", "vinegar", "salt", "olive" };
+        GameObject dish = NewDish("greece", "yogurt", "cucumber", "garlic", "vinegar", "salt", "olive", "mixed");
+        Board(dish, "yogurt", "cucumber", "garlic", "vinegar", "salt", "olive", "mixed");
+        dish.transform.Find("cuttingboard/liquid").gameObject.AddComponent<CucumberLiquidCollider>();
+        // The knife rests at y -64: each tap sends it off to (1007, -64) and the game slides it back along x only.
+        Part(dish, "cuttingboard/knife", 900, -64, 100, 100, "tray");
+        Part(dish, "cuttingboard/knife_cut", 396, 0, 40, 40);
+        foreach (string food in new[] { "cucumber", "garlic" })
+            Part(dish, "cuttingboard/" + food + "/line", 0, 0, 20, 100).GetComponent<BoxCollider2D>().enabled = false;
+        dish.transform.Find("cuttingboard/cucumber/line").gameObject.AddComponent<CucumberCutCollider>();
+        dish.transform.Find("cuttingboard/garlic/line").gameObject.AddComponent<GarlicCutCollider>();
+        Faded(dish, "cuttingboard/cucumber/line", "cuttingboard/garlic/line", "cuttingboard/cucumber_cut", "cuttingboard/garlic_cut", "freezer/freezer_close");
+        Hide(dish, "cuttingboard/knife_cut", "cuttingboard/garlic", "cuttingboard/liquid", "freezer");
+        Open<CucumberYogurtCon>(dish, "europe/point_greece", "Yogurt Cucumber");
+        foreach (string food in new[] { "cucumber", "garlic" })
+        {
+            Drag(410, -64, 410, -64);
+            Host.Run(1.5f);
+            Drag(396, 0, 0, 0);
+            Host.Run(2);
+            Assert.False(Shown("cuttingboard/" + food));
+            Assert.False(Shown("cuttingboard/" + food + "_cut"));
+        }
+        Assert.True(Shown("cuttingboard/liquid"));
+        foreach (string food in foods) Drop(0, 0, "cuttingboard/liquid/" + food);
+        Mix(420);
+        Host.Run(1);
+        Assert.False(Shown("cuttingboard"));
+        Assert.True(Shown("freezer"));
+        Drag(400, -280, -349, 0);
+        Host.Run(4);
+        Assert.False(Shown("freezer"));
         Eat();
     }
 }
