@@ -123,8 +123,8 @@ public static class Scene
     {
         foreach (Transform t in Matches(path).Reverse())
         {
-            Button button = t.gameObject.GetComponentsInChildren<Button>().FirstOrDefault(b => b.transform == t);
-            Toggle toggle = t.gameObject.GetComponentsInChildren<Toggle>().FirstOrDefault(b => b.transform == t);
+            Button button = Own<Button>(t);
+            Toggle toggle = Own<Toggle>(t);
             if (button != null) button.onClick.Invoke();
             else if (toggle != null) toggle.isOn = !toggle.isOn;
             else continue;
@@ -134,7 +134,14 @@ public static class Scene
         return false;
     }
 
-    /// <summary>The open pages, with their buttons and the texts under them.</summary>
+    /// <summary>A component on the object itself (GetComponent would grow one on a placeholder).</summary>
+    private static T Own<T>(Transform t) where T : Component
+    {
+        return t.gameObject.GetComponentsInChildren<T>().FirstOrDefault(x => x.transform == t);
+    }
+
+    /// <summary>The open pages, with their buttons, the texts under them, and the parts a player presses, drags or
+    /// drops on (with a collider, a tag or a place of their own), at their screen points.</summary>
     public static string Show()
     {
         var lines = new List<string>();
@@ -146,9 +153,13 @@ public static class Scene
                 foreach (Transform t in Descendants(page).Skip(1).Where(t => t.gameObject.activeInHierarchy))
                 {
                     string at = Path(page, t);
-                    if (t.gameObject.GetComponentsInChildren<Button>().Any(b => b.transform == t)) lines.Add("  button " + at);
-                    Text text = t.gameObject.GetComponentsInChildren<Text>().FirstOrDefault(x => x.transform == t);
+                    if (Own<Button>(t) != null) lines.Add("  button " + at);
+                    Text text = Own<Text>(t);
                     if (text != null && text.text != "") lines.Add("  text " + at + ": " + text.text);
+                    BoxCollider2D box = Own<BoxCollider2D>(t);
+                    string tag = t.gameObject.tag == "Untagged" ? "" : " tag " + t.gameObject.tag;
+                    if ((box != null && box.enabled && box.size != Vector2.zero) || tag != "" || (Vector2)t.localPosition != Vector2.zero)
+                        lines.Add("  part " + at + " at " + (Vector2)t.position + tag);
                 }
             }
         return string.Join(Environment.NewLine, lines);
