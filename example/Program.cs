@@ -25,7 +25,7 @@ public static class Program
                     Host.Press(xy[0], xy[1]);
                     break;
                 case "move":
-                    Host.Move(xy[0], xy[1]);
+                    Scene.MoveTo(xy[0], xy[1]);
                     break;
                 case "release":
                     Host.Release();

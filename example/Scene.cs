@@ -33,6 +33,7 @@ public static class Scene
         logo.AddComponent<StartAnimationCon>();
 
         new GameObject("GameManager").AddComponent<GameManager>();
+        Layout.Register();
 
         // What the dress-up pages' prefabs place: the menu's gender, the binders on its panels, and the parts held hidden.
         foreach (string gender in new[] { "boy", "girl" })
@@ -132,6 +133,14 @@ public static class Scene
             return true;
         }
         return false;
+    }
+
+    /// <summary>Moves the mouse to a screen point in steps of at most 10 pixels, a frame each, as a finger glides.</summary>
+    public static void MoveTo(float x, float y)
+    {
+        Vector3 from = Input.mousePosition;
+        int steps = Math.Max(1, (int)Math.Ceiling(Math.Max(Math.Abs(x - from.x), Math.Abs(y - from.y)) / 10));
+        for (int i = 1; i <= steps; i++) Host.Move(from.x + (x - from.x) * i / steps, from.y + (y - from.y) * i / steps);
     }
 
     /// <summary>A component on the object itself (GetComponent would grow one on a placeholder).</summary>

@@ -45,37 +45,56 @@ public abstract class GameTest
 
     protected static bool IsOpen(string name) { Transform page = Page(name); return page != null && page.gameObject.activeSelf; }
 
-    /// <summary>Goes from the start to a country's page by its map point (e.g. "northamerica/point_america") and opens its cooking game.</summary>
+    /// <summary>The country of the open cooking game's dish.</summary>
+    protected static string dish;
+
+    /// <summary>Goes from the start to a country's page by its map point, opens its cooking game and checks the koala names the dish.</summary>
+    protected static void OpenCookGame(string point, string country, string caption)
+    {
+        dish = country;
+        Start(); Click("btn_earth"); Click("btn_" + point.Split('/')[0]); Click(point); Click("Main/Menu/btn_cook");
+        Host.Run(1);
+        Assert.Equal(caption, KoalaAnimationMan.instance.transform.Find("flag/Text").GetComponent<Text>().text);
+    }
+
+    /// <summary>A part of the open cooking game's dish.</summary>
+    protected static Transform Food(string path) { return Page("CountryMain").Find("CountryGame/cookgame/" + dish + "/" + path); }
+
+    protected static float Alpha(string path) { return Food(path).GetComponent<Image>().color.a; }
+
+    protected static bool Shown(string path) { return Food(path).gameObject.activeInHierarchy; }
+
+    /// <summary>Drags the finished plate to the koala: it eats, laughs and waves, and the ending page returns to the country page.</summary>
+    protected static void Eat()
+    {
+        Assert.True(Shown("eat_bg"));
+        Drag(0, -153.5f, -300, 150);
+        Assert.Equal("MouseEat", Food("eat_bg/koala/mouth").GetComponent<Animator>().state);
+        Host.Run(2.5f);
+        Assert.Equal("MouseLaugh", Food("eat_bg/koala/mouth").GetComponent<Animator>().state);
+        Assert.Equal("ArmWave", Food("eat_bg/koala/arm").GetComponent<Animator>().state);
+        Host.Run(2);
+        Assert.True(IsOpen("EatGameEndingAnimation"));
+        Host.Run(5);
+        Assert.True(IsOpen("CountryMain"));
+        Assert.False(Page("CountryMain").Find("CountryGame").gameObject.activeSelf);
+    }
+
+    // TRANSITION (removed once every dish's layout has moved to the example): the old cooking helpers.
     protected static void OpenCookGame(string point)
     {
         Start(); Click("btn_earth"); Click("btn_" + point.Split('/')[0]); Click(point); Click("Main/Menu/btn_cook");
     }
+    protected static GameObject Dish(string country) { return Layout.Dish(country); }
+    protected static Transform Part(GameObject dish, string path, float x, float y, float w = 0, float h = 0, string tag = "Untagged") { return Layout.Part(dish, path, x, y, w, h, tag); }
+    protected static void Hide(GameObject dish, params string[] paths) { Layout.Hide(dish, paths); }
+    protected static void Faded(GameObject dish, params string[] paths) { Layout.Faded(dish, paths); }
 
-    /// <summary>Registers a blank dish prefab for a country's cooking game, to be filled by the test.</summary>
-    protected static GameObject Dish(string country) { return Host.Prefab("Texture/CookGame/CookPrefab/" + country); }
-
-    /// <summary>Puts a dish part at a local point, with a w x h collider when given, and a tag; returns it.</summary>
-    protected static Transform Part(GameObject dish, string path, float x, float y, float w = 0, float h = 0, string tag = "Untagged")
-    {
-        Transform t = dish.transform.Find(path);
-        ((RectTransform)t).anchoredPosition = new Vector2(x, y);
-        if (w > 0) t.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(w, h);
-        t.gameObject.tag = tag;
-        return t;
-    }
-
-    /// <summary>Hides dish parts that the prefab holds hidden until the game shows them.</summary>
-    protected static void Hide(GameObject dish, params string[] paths) { foreach (string p in paths) dish.transform.Find(p).gameObject.SetActive(false); }
-
-    /// <summary>Makes dish parts' images transparent, as the prefab holds what the game fades in.</summary>
-    protected static void Faded(GameObject dish, params string[] paths) { foreach (string p in paths) dish.transform.Find(p).GetComponent<Image>().color = new Color(1, 1, 1, 0); }
-
-    /// <summary>Presses at one screen point, moves to another in steps of at most 10 pixels, and releases.</summary>
+    /// <summary>Presses at one screen point, glides to another (Scene.MoveTo) and releases.</summary>
     protected static void Drag(float x0, float y0, float x1, float y1)
     {
         Host.Press(x0, y0);
-        int steps = (int)Math.Ceiling(Math.Max(Math.Abs(x1 - x0), Math.Abs(y1 - y0)) / 10);
-        for (int i = 1; i <= steps; i++) Host.Move(x0 + (x1 - x0) * i / steps, y0 + (y1 - y0) * i / steps);
+        Scene.MoveTo(x1, y1);
         Host.Release();
     }
 }

@@ -1,0 +1,10 @@
+// The host's part of the cooking game's dishes (see Layout).
+using UnityEngine;
+using static Layout;
+
+public static class Dishes1
+{
+    public static void Register()
+    {
+    }
+}
