@@ -80,16 +80,6 @@ public abstract class GameTest
         Assert.False(Page("CountryMain").Find("CountryGame").gameObject.activeSelf);
     }
 
-    // TRANSITION (removed once every dish's layout has moved to the example): the old cooking helpers.
-    protected static void OpenCookGame(string point)
-    {
-        Start(); Click("btn_earth"); Click("btn_" + point.Split('/')[0]); Click(point); Click("Main/Menu/btn_cook");
-    }
-    protected static GameObject Dish(string country) { return Layout.Dish(country); }
-    protected static Transform Part(GameObject dish, string path, float x, float y, float w = 0, float h = 0, string tag = "Untagged") { return Layout.Part(dish, path, x, y, w, h, tag); }
-    protected static void Hide(GameObject dish, params string[] paths) { Layout.Hide(dish, paths); }
-    protected static void Faded(GameObject dish, params string[] paths) { Layout.Faded(dish, paths); }
-
     /// <summary>Presses at one screen point, glides to another (Scene.MoveTo) and releases.</summary>
     protected static void Drag(float x0, float y0, float x1, float y1)
     {
