@@ -17,13 +17,11 @@ namespace DragonBones
 
     public class Animation
     {
-        public string lastAnimationName { get; private set; }
         public bool isPlaying { get; private set; }
 
         public AnimationState Play(string animationName = null, int playTimes = -1)
         {
             isPlaying = true;
-            lastAnimationName = animationName;
             return new AnimationState { name = animationName };
         }
 

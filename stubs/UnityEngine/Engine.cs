@@ -109,19 +109,15 @@ namespace UnityEngine
                 values = new Dictionary<string, object>();
                 if (File.Exists(FilePath))
                     foreach (JsonProperty p in JsonDocument.Parse(File.ReadAllText(FilePath)).RootElement.EnumerateObject())
-                        values[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString()
-                            : p.Value.TryGetInt32(out int i) ? i : (object)p.Value.GetSingle();
+                        values[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : (object)p.Value.GetInt32();
                 return values;
             }
         }
 
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0) { return Values.TryGetValue(key, out object v) && !(v is string) ? Convert.ToSingle(v) : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value; }
-        public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 
         public static void DeleteAll()
@@ -247,7 +243,6 @@ namespace UnityEngine
         public Color GetPixel(int x, int y) { return pixels[Index(x, y)]; }
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[Index(x, y)] = color; }
         public void SetPixels32(Color32[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
-        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
         public void Apply() { }
 
         /// <summary>Reads a blank (white) screen into the texture.</summary>
@@ -312,18 +307,16 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture != null ? texture.name : "" };
+            return new Sprite { texture = texture, rect = rect, name = texture != null ? texture.name : "" };
         }
     }
 
     public class Camera : Behaviour
     {
         public RenderTexture targetTexture { get; set; }
-        public int renderCount { get; private set; }
 
         public static Camera main
         {
@@ -341,7 +334,7 @@ namespace UnityEngine
             }
         }
 
-        public void Render() { renderCount++; }
+        public void Render() { }
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
         public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
         public Vector3 ViewportToWorldPoint(Vector3 position) { return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z); }
