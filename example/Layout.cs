@@ -13,6 +13,7 @@ public static class Layout
         Dishes2.Register();
         Dishes3.Register();
         Dishes4.Register();
+        CountryGames.Register();
     }
 
     /// <summary>Registers a blank dish prefab for a country's cooking game, to be filled.</summary>

@@ -50,6 +50,10 @@ public static class Scene
                 prefab.Find(part).gameObject.SetActive(false);
         }
 
+        // The settings page's number-box gate, and the start menu's more-games button (its cards behind the parental gate).
+        Resources.Load<GameObject>("UIPrefab/GameSetting").transform.Find("NumBox").gameObject.AddComponent<UI_NumBoxCon>();
+        Resources.Load<GameObject>("UIPrefab/StartScene").transform.Find("UI_morebtn").gameObject.AddComponent<UI_morebtn>().isConfirm = true;
+
         // The country page's jigsaw: its controller and the five places where the pieces wait.
         Transform puzzle = Resources.Load<GameObject>("UIPrefab/CountryMain").transform.Find("CountryGame/puzzlegame/PuzzleGame");
         puzzle.Find("correntArea").localPosition = new Vector3(650, 320, 0);
@@ -72,7 +76,7 @@ public static class Scene
 
     private static readonly string[] HiddenInPrefabs =
     {
-        "UIPrefab/StartScene:mask",
+        "UIPrefab/StartScene:mask", "UIPrefab/StartScene:UI_morebtn/more",
         "UIPrefab/WorldMapMain:mask",
         "UIPrefab/ChooseCountry:asia", "UIPrefab/ChooseCountry:africa", "UIPrefab/ChooseCountry:europe",
         "UIPrefab/ChooseCountry:northamerica", "UIPrefab/ChooseCountry:southamerica", "UIPrefab/ChooseCountry:oceania",

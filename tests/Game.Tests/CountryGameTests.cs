@@ -8,29 +8,13 @@ public class CountryGameTests : GameTest
 {
     private static Transform Game { get { return Page("CountryMain").Find("CountryGame"); } }
 
-    /// <summary>Presses at a point, drags slowly (5 pixels a frame) to another and releases there.</summary>
-    private static void Drag(Vector2 from, Vector2 to, bool release = true)
-    {
-        Host.Press(from.x, from.y);
-        int steps = (int)(Vector2.Distance(from, to) / 5) + 1;
-        for (int i = 1; i <= steps; i++)
-        {
-            Vector2 p = Vector2.Lerp(from, to, (float)i / steps);
-            Host.Move(p.x, p.y);
-        }
-        if (release) Host.Release();
-    }
+    private static void Drag(Vector2 from, Vector2 to) { Drag(from.x, from.y, to.x, to.y); }
 
     private static string Caption { get { return GameObject.Find("KoalaAnimation/flag/Text").GetComponent<Text>().text; } }
 
-    /// <summary>Opens Japan's jigsaw (two attraction pictures, pieces whose corners match the 200 x 200 picture).</summary>
-    private static Transform OpenJigsaw(Texture2D first)
+    /// <summary>Opens Japan's jigsaw (the start's two blank 200 x 200 attraction pictures).</summary>
+    private static Transform OpenJigsaw()
     {
-        Host.Register("Texture/PuzzleGame/Attractions/japan/0", first);
-        Host.Register("Texture/PuzzleGame/Attractions/japan/1", new Texture2D(200, 200));
-        Transform clip = Host.Prefab("Texture/PuzzleGame/PuzzlePrefab/ImageClip").transform;
-        clip.Find("Left_Down").localPosition = new Vector3(-100, -100, 0);
-        clip.Find("Right_Up").localPosition = new Vector3(100, 100, 0);
         Start();
         Click("btn_earth");
         Click("btn_asia");
@@ -42,11 +26,6 @@ public class CountryGameTests : GameTest
     [Fact]
     public void FlagGameSnapsBothPiecesRaisesTheFlagAndEnds()
     {
-        Transform flag = Host.Prefab("Texture/FlagGame/CountryPrefab/australia").transform;
-        flag.gameObject.AddComponent<CountryShapeCon>();
-        flag.Find("bg_capital").localPosition = new Vector3(150, 100, 0);
-        flag.Find("bg_people").localPosition = new Vector3(1000, 550, 0);
-        flag.Find("fill_capital_bg").tag = flag.Find("fill_people_bg").tag = "Capital";
         Start(firstRun: true);
         Click("mask/btn_play");
         Click("mask/btn_oceania");
@@ -79,14 +58,6 @@ public class CountryGameTests : GameTest
     [Fact]
     public void ColouringPaintsTheStrokeAndThePhotoEnds()
     {
-        Transform draw = Resources.Load<GameObject>("UIPrefab/CountryMain").transform.Find("CountryGame/colorgame/ColorGameMan/DrawAnimal");
-        ((RectTransform)draw).sizeDelta = new Vector2(200, 200);
-        draw.localPosition = new Vector3(500, 300, 0);
-        Transform picture = draw.Find("Animal/drawbg");
-        picture.Find("Left-Down").localPosition = new Vector3(-100, -100, 0);
-        picture.Find("Right-Up").localPosition = new Vector3(100, 100, 0);
-        picture.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(200, 200);
-        picture.tag = "DrawImage";
         Start();
         Click("btn_earth");
         Click("btn_asia");
@@ -98,7 +69,9 @@ public class CountryGameTests : GameTest
         Assert.Equal("Carp", Caption);
         Assert.True(man.Find("DrawAnimal/bg_reference").gameObject.activeSelf);
         Click("otherElement/ColorSelector/Content/btn_green");
-        Drag(new Vector2(480, 300), new Vector2(540, 300));
+        Host.Press(480, 300);
+        for (int x = 484; x <= 540; x += 4) Host.Move(x, 300); // slowly: the brush trails behind steps over 5 pixels
+        Host.Release();
         Assert.False(man.Find("DrawAnimal/bg_reference").gameObject.activeSelf);
         Texture2D painted = man.Find("DrawAnimal/Animal/drawbg").GetComponent<Image>().sprite.texture;
         Assert.Equal(new Color32(46, 223, 88, 255), (Color32)painted.GetPixel(80, 100));
@@ -120,8 +93,8 @@ public class CountryGameTests : GameTest
     [Fact]
     public void JigsawPlacesFivePiecesEndsAndCyclesTheAttraction()
     {
-        var fuji = new Texture2D(200, 200);
-        Transform game = OpenJigsaw(fuji);
+        Transform game = OpenJigsaw();
+        Texture2D fuji = Resources.Load<Texture2D>("Texture/PuzzleGame/Attractions/japan/0");
 
         Assert.Equal("Mount Fuji", Caption);
         Transform[] pieces = game.Find("succeedpuzzle").Cast<Transform>().ToArray();
@@ -148,11 +121,12 @@ public class CountryGameTests : GameTest
     [Fact]
     public void JigsawPieceDroppedElsewhereGoesBack()
     {
-        Transform game = OpenJigsaw(new Texture2D(200, 200));
+        Transform game = OpenJigsaw();
         Transform piece = game.Find("succeedpuzzle").GetChild(0);
         Vector3 waiting = piece.position;
 
-        Drag(game.Find("pos0").position, new Vector2(400, 300), release: false);
+        Host.Press(game.Find("pos0").position.x, game.Find("pos0").position.y);
+        Scene.MoveTo(400, 300);
         Assert.Equal(1, piece.localScale.x);
         Host.Release();
 

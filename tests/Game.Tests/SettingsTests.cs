@@ -204,12 +204,9 @@ public class SettingsTests : GameTest, IDisposable
 
     private static Transform MoreGames()
     {
-        GameObject more = Host.Placeholder("UI_morebtn", Page("StartScene"));
-        more.transform.Find("more").gameObject.SetActive(false);
-        more.AddComponent<UI_morebtn>().isConfirm = true;
         Host.Frame();
         Click("UI_morebtn/btn_more");
-        return more.transform;
+        return Page("StartScene").Find("UI_morebtn");
     }
 
     [Fact]
@@ -262,7 +259,6 @@ public class SettingsTests : GameTest, IDisposable
     [Fact]
     public void NumberBoxHidesWhenTheCodesRulePassesAndQuitClosesTheSettings()
     {
-        Host.Prefab("UIPrefab/GameSetting").transform.Find("NumBox").gameObject.AddComponent<UI_NumBoxCon>();
         Start();
         Click("btn_parent");
         Transform box = Page("GameSetting").Find("NumBox");
