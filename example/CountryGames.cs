@@ -1,4 +1,5 @@
 // The host's part of the country page's flag game, colouring game and jigsaw (see Layout).
+using System.Linq;
 using UnityEngine;
 using static Layout;
 
@@ -24,7 +25,12 @@ public static class CountryGames
         Part(draw.gameObject, "Animal/drawbg/Left-Down", -100, -100);
         Part(draw.gameObject, "Animal/drawbg/Right-Up", 100, 100);
 
-        // Japan's jigsaw: two 200 x 200 attraction pictures, and the piece prefab's corners matching them.
+        // The jigsaw: its controller and the five places where the pieces wait; Japan's two 200 x 200 attraction
+        // pictures, and the piece prefab's corners matching them.
+        Transform puzzle = main.transform.Find("CountryGame/puzzlegame/PuzzleGame");
+        puzzle.Find("correntArea").localPosition = new Vector3(650, 320, 0);
+        puzzle.gameObject.AddComponent<PuzzleGameCon>().shapePos = Enumerable.Range(0, 5)
+            .Select(i => { Transform t = puzzle.Find("pos" + i); t.localPosition = new Vector3(120, 80 + 120 * i, 0); return t; }).ToList();
         Host.Register("Texture/PuzzleGame/Attractions/japan/0", new Texture2D(200, 200));
         Host.Register("Texture/PuzzleGame/Attractions/japan/1", new Texture2D(200, 200));
         GameObject clip = Host.Prefab("Texture/PuzzleGame/PuzzlePrefab/ImageClip");

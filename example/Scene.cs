@@ -54,24 +54,16 @@ public static class Scene
         Resources.Load<GameObject>("UIPrefab/GameSetting").transform.Find("NumBox").gameObject.AddComponent<UI_NumBoxCon>();
         Resources.Load<GameObject>("UIPrefab/StartScene").transform.Find("UI_morebtn").gameObject.AddComponent<UI_morebtn>().isConfirm = true;
 
-        // The country page's jigsaw: its controller and the five places where the pieces wait.
-        Transform puzzle = Resources.Load<GameObject>("UIPrefab/CountryMain").transform.Find("CountryGame/puzzlegame/PuzzleGame");
-        puzzle.Find("correntArea").localPosition = new Vector3(650, 320, 0);
-        puzzle.gameObject.AddComponent<PuzzleGameCon>().shapePos = Enumerable.Range(0, 5)
-            .Select(i => { Transform t = puzzle.Find("pos" + i); t.localPosition = new Vector3(120, 80 + 120 * i, 0); return t; }).ToList();
+        // What the pages' prefabs hold hidden until the game shows it (the first-run guides, the panels), and switched on.
+        foreach (string hidden in HiddenInPrefabs) InPrefab(hidden).gameObject.SetActive(false);
+        foreach (string on in TogglesOnInPrefabs) InPrefab(on).GetComponent<Toggle>().isOn = true;
+    }
 
-        // What the pages' prefabs hold hidden until the game shows it (the first-run guides, the panels).
-        foreach (string hidden in HiddenInPrefabs)
-        {
-            int at = hidden.IndexOf(':');
-            Transform prefab = Resources.Load<GameObject>(hidden.Substring(0, at)).transform;
-            prefab.Find(hidden.Substring(at + 1)).gameObject.SetActive(false);
-        }
-        foreach (string on in TogglesOnInPrefabs)
-        {
-            int at = on.IndexOf(':');
-            Resources.Load<GameObject>(on.Substring(0, at)).transform.Find(on.Substring(at + 1)).GetComponent<Toggle>().isOn = true;
-        }
+    /// <summary>A part of a page's prefab, written "prefab path:part path".</summary>
+    private static Transform InPrefab(string entry)
+    {
+        int at = entry.IndexOf(':');
+        return Resources.Load<GameObject>(entry.Substring(0, at)).transform.Find(entry.Substring(at + 1));
     }
 
     private static readonly string[] HiddenInPrefabs =
@@ -82,7 +74,7 @@ public static class Scene
         "UIPrefab/ChooseCountry:northamerica", "UIPrefab/ChooseCountry:southamerica", "UIPrefab/ChooseCountry:oceania",
         "UIPrefab/ChooseCountry:mask", "UIPrefab/ChooseCountry:lockbg",
         "UIPrefab/CountryMain:Main/mask", "UIPrefab/CountryMain:CountryGame",
-        "UIPrefab/CountryMain:CountryGame/puzzlegame",
+        "UIPrefab/CountryMain:CountryGame/cookgame", "UIPrefab/CountryMain:CountryGame/puzzlegame",
         "UIPrefab/GameSetting:setting/setting/chooseLanguage",
     };
 

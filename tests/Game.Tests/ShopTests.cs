@@ -84,7 +84,6 @@ public class ShopTests : GameTest
     [Fact]
     public void ClothUnlockOfferOnTheBoyDressUpPage()
     {
-        Resources.Load<GameObject>("UIprefab/BoyDressUPGame").transform.Find("MenuCon/Menu/gender").GetComponent<Text>().text = "boy";
         Start();
         Click("btn_earth");
         Click("btn_southamerica");
