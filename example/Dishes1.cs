@@ -27,9 +27,8 @@ public static class Dishes1
             Part(dish, "tray/tray_" + food + "/" + food, 0, 0, 100, 100, "tray");
         }
         Faded(dish, faded);
-        Part(dish, "plate_target/completefood", 0, 0, 200, 200, "cook").GetComponent<BoxCollider2D>().enabled = false;
-        Part(dish, "eat_bg/koala", -300, 150, 100, 100).gameObject.AddComponent<KolaEatingAnimation>();
-        Hide(dish, "plate_target", "eat_bg", "ingredients");
+        PlateAndKoala(dish, "cook");
+        Hide(dish, "plate_target", "ingredients");
         Hide(dish, hidden);
         return dish;
     }

@@ -75,10 +75,9 @@ public static class Dishes2
             Part(dish, path.Substring(0, path.LastIndexOf('/')), 900, -280);
             Part(dish, path, 0, 0, 100, 100, "tray");
         }
-        Part(dish, "plate_target/completefood", 0, 0, 200, 200).GetComponent<BoxCollider2D>().enabled = false;
+        PlateAndKoala(dish);
         Faded(dish, "plate_target/completefood");
-        Part(dish, "eat_bg/koala", -300, 150, 100, 100).gameObject.AddComponent<KolaEatingAnimation>();
-        Hide(dish, "eat_bg", "ingredients");
+        Hide(dish, "ingredients");
         return dish;
     }
 

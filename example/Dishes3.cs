@@ -79,10 +79,9 @@ public static class Dishes3
     private static void Ready<T>(GameObject dish, params string[] hidden) where T : MonoBehaviour
     {
         Part(dish, "RightDownPos", 370, -285);
-        Part(dish, "plate_target/completefood", 0, 0, 200, 200).GetComponent<BoxCollider2D>().enabled = false;
+        PlateAndKoala(dish);
         Faded(dish, "plate_target/completefood");
-        Part(dish, "eat_bg/koala", -300, 150, 100, 100).gameObject.AddComponent<KolaEatingAnimation>();
-        Hide(dish, "eat_bg", "ingredients");
+        Hide(dish, "ingredients");
         Hide(dish, hidden);
         dish.AddComponent<T>();
     }

@@ -25,10 +25,9 @@ public static class Dishes4
             Part(dish, "tray/tray_" + food, 900, -280);
             Part(dish, "tray/tray_" + food + "/" + food, 0, 0, 100, 100, "tray");
         }
-        Part(dish, "plate_target/completefood", 0, 0, 200, 200, "cook").GetComponent<BoxCollider2D>().enabled = false;
+        PlateAndKoala(dish, "cook");
         Faded(dish, "plate_target/completefood");
-        Part(dish, "eat_bg/koala", -300, 150, 100, 100).gameObject.AddComponent<KolaEatingAnimation>();
-        Hide(dish, "plate_target", "eat_bg");
+        Hide(dish, "plate_target");
         return dish;
     }
 

@@ -35,6 +35,15 @@ public static class Layout
     /// <summary>Makes dish parts' images transparent, as the prefab holds what the game fades in.</summary>
     public static void Faded(GameObject dish, params string[] paths) { foreach (string p in paths) dish.transform.Find(p).GetComponent<Image>().color = new Color(1, 1, 1, 0); }
 
+    /// <summary>The finished plate (its 200 x 200 collider off until the dish is done, tagged for the koala where the
+    /// controller does not tag it) and the koala who eats it at (-300, 150), held hidden until the end.</summary>
+    public static void PlateAndKoala(GameObject dish, string plateTag = "Untagged")
+    {
+        Part(dish, "plate_target/completefood", 0, 0, 200, 200, plateTag).GetComponent<BoxCollider2D>().enabled = false;
+        Part(dish, "eat_bg/koala", -300, 150, 100, 100).gameObject.AddComponent<KolaEatingAnimation>();
+        Hide(dish, "eat_bg");
+    }
+
     /// <summary>America's burger. Local points are screen points (the dish sits at the screen's origin): trays slide in
     /// to (370, -285); the pan is at (0, 0), the meat's edge the spatula must reach at (-150, 0), the plate at (-300, -150),
     /// the koala at (-300, 150).</summary>
@@ -54,9 +63,8 @@ public static class Layout
         dish.transform.Find("inductioncooker/meat").GetComponent<BoxCollider2D>().offset = new Vector2(-150, 0);
         Faded(dish, "inductioncooker/meat", "inductioncooker/meat/meat_cook");
         Part(dish, "plate_target", -300, -150);
-        Part(dish, "plate_target/completefood", 0, 0, 200, 200).GetComponent<BoxCollider2D>().enabled = false;
-        Part(dish, "eat_bg/koala", -300, 150, 100, 100).gameObject.AddComponent<KolaEatingAnimation>();
-        Hide(dish, "inductioncooker/spatula_con", "plate_target", "eat_bg", "ingredients");
+        PlateAndKoala(dish);
+        Hide(dish, "inductioncooker/spatula_con", "plate_target", "ingredients");
         dish.AddComponent<BurgerCon>();
     }
 }
