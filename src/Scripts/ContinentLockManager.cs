@@ -18,14 +18,6 @@ public class ContinentLockManager : MonoBehaviour
         if (currentContinent == "africa" || currentContinent == "europe" || currentContinent == "northamerica")
         {
             isLock = !LevelManager.instance.isContinentunLock(currentContinent);
-            if (currentContinent == "africa")
-            {
-                isLock = isLock || !IapManager.instance.isBuyAfrica();
-            }
-            else if (currentContinent == "europe")
-            {
-                isLock = isLock || !IapManager.instance.isBuyEurope();
-            }
             transform.Find(currentContinent + "/lock_bg").gameObject.SetActive(isLock);
         }
         transform.Find("lockbg").gameObject.SetActive(isLock);

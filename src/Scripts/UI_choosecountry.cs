@@ -273,7 +273,6 @@ public class UI_choosecountry : TTUIPage
             continentnameC = data.ToString();
             transform.GetComponent<ContinentLockManager>().SetCurrentContinent(continentnameC);
             ShowContinent(continentnameC);
-            transform.GetComponent<ContinentLockManager>().ShowLock();
             PlayConteninetNameVoice(continentnameC);
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using TinyTeam.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -77,37 +78,19 @@ public class WorldMapTests : GameTest
     }
 
     [Fact]
-    public void UnpaidAfricaAndEuropeStayLockedAndTheLockOffersTheUnlockPage()
+    public void UnpaidAfricaAndEuropeOpenTheirShopsAndTheLockFollowsLevelManager()
     {
         Start();
         Click("btn_earth");
         Click("btn_africa");
         Assert.NotNull(Popup("UI_shopafrica(Clone)"));
-        Assert.True(Shown("ChooseCountry", "africa/lock_bg"));
-        Assert.True(Shown("ChooseCountry", "lockbg"));
-
-        Click("africa/lock_bg/lock");
-        Assert.True(IsOpen("UnlockmapPage"));
-        Click("btn_storeall");
-        Assert.Contains("IapAdapter.purchase(2)", Host.Calls);
-        Click("btn_quit");
-        Assert.False(IsOpen("UnlockmapPage"));
-        Assert.True(Shown("ChooseCountry", "africa/lock_bg"));
-
-        Click("africa/lock_bg/lock");
-        Click("btn_videofree");
-        Assert.Contains("AdmobManager.PlayInterstitial", Host.Calls);
-        Assert.False(IsOpen("UnlockmapPage"));
-        Click("africa/lock_bg/lock");
-        Click("UnlockmapPage(Clone)/btn_shop");
-        Assert.True(IsOpen("Shoppage"));
-        Click("Shoppage(Clone)/btn_quit");
-        Assert.True(Shown("ChooseCountry", "lockbg"));
+        Assert.False(Shown("ChooseCountry", "africa/lock_bg"));
+        Assert.False(Shown("ChooseCountry", "lockbg"));
 
         Click("btn_return");
         Click("btn_europe");
         Assert.NotNull(Popup("UI_shopeurope(Clone)"));
-        Assert.True(Shown("ChooseCountry", "europe/lock_bg"));
+        Assert.False(Shown("ChooseCountry", "europe/lock_bg"));
         Click("btn_return");
         Click("btn_northamerica");
         Assert.NotNull(Popup("evaluteUnlock"));
@@ -116,23 +99,52 @@ public class WorldMapTests : GameTest
     }
 
     [Fact]
-    public void AfricaOpensWhenTheStoreAnswersPaid()
+    public void UnlockMapPageBuysPlaysAVideoAndLeadsToTheShop()
     {
-        IapAdapter.MarkPaid("2");
         Start();
         Click("btn_earth");
         Click("btn_africa");
-        Click("africa/lock_bg/lock");
+        TTUIPage.ShowPage<UI_unlockmappage>();
         Click("btn_storeall");
-        Click("btn_quit");
+        Assert.Contains("IapAdapter.purchase(2)", Host.Calls);
+        Click("btn_videofree");
+        Assert.Contains("AdmobManager.PlayInterstitial", Host.Calls);
+        Assert.False(IsOpen("UnlockmapPage"));
+
+        TTUIPage.ShowPage<UI_unlockmappage>();
+        Click("UnlockmapPage(Clone)/btn_shop");
+        Assert.False(IsOpen("UnlockmapPage"));
+        Assert.True(IsOpen("Shoppage"));
+    }
+
+    [Fact]
+    public void ClosingTheShopOpenedFromTheMapHidesAShowingLock()
+    {
+        Start();
+        Click("btn_earth");
+        Click("btn_africa");
+        TTUIPage.ShowPage<UI_shoppage>("map");
+        Page("ChooseCountry").Find("africa/lock_bg").gameObject.SetActive(true);
+        Page("ChooseCountry").Find("lockbg").gameObject.SetActive(true);
+        Click("Shoppage(Clone)/btn_quit");
         Assert.False(Shown("ChooseCountry", "africa/lock_bg"));
         Assert.False(Shown("ChooseCountry", "lockbg"));
-        Assert.False(Scene.Click("africa/lock_bg/lock"));
+    }
 
-        Click("btn_return");
+    [Fact]
+    public void PaidAfricaOpensWithNoShopPopup()
+    {
+        IapAdapter.MarkPaid("2");
+        Start();
+        Click("btn_shop");
+        Click("btn_storeall");
+        Click("Shoppage(Clone)/btn_quit");
+        Click("btn_earth");
         Click("btn_africa");
-        Assert.Single(GameObject.Find("UIRoot/PopupRoot").transform.Cast<Transform>(), t => t.name == "UI_shopafrica(Clone)");
-        Assert.False(Shown("ChooseCountry", "africa/lock_bg"));
+        Assert.Null(Popup("UI_shopafrica(Clone)"));
+        Click("btn_return");
+        Click("btn_europe");
+        Assert.NotNull(Popup("UI_shopeurope(Clone)"));
     }
 
     [Fact]
