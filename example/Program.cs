@@ -1,5 +1,6 @@
 // The start: builds the game's main scene on the engine stand-in, runs it to the start menu, shows it, then
-// takes typed commands: click PATH, press X Y, move X Y, release, wait SECONDS, show, quit.
+// takes typed commands: click PATH, press X Y, move X Y, release, wait SECONDS, show, quit. It ends as
+// the application quits (PlayerPrefs written) on quit and at the end of its input.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -11,7 +12,7 @@ public static class Program
         Scene.Start();
         Console.WriteLine(Scene.Show());
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
             string[] words = line.Trim().Split(' ', 2);
             string arg = words.Length > 1 ? words[1].Trim() : "";
@@ -36,8 +37,6 @@ public static class Program
                 case "show":
                     Console.WriteLine(Scene.Show());
                     break;
-                case "quit":
-                    return;
                 case "":
                     break;
                 default:
@@ -45,5 +44,6 @@ public static class Program
                     break;
             }
         }
+        Host.Quit();
     }
 }

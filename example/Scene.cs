@@ -25,7 +25,6 @@ public static class Scene
             overlay.transform.Find(child).gameObject.SetActive(false);
         overlay.AddComponent<BackButtonImageCon>();
 
-        Host.Placeholder("KoalaAnimation", canvas.transform).AddComponent<KoalaAnimationMan>();
         Host.Placeholder("GenerateShapes", canvas.transform).AddComponent<GenerateShapes>();
 
         GameObject logo = Host.Placeholder("StartAnimation", canvas.transform);
@@ -49,6 +48,9 @@ public static class Scene
                 "dresstarget/EyeClose/eyecloseblackskin", "dresstarget/eyebrowMouselaugh" })
                 prefab.Find(part).gameObject.SetActive(false);
         }
+
+        // The koala announcer flies with its caption on the koala page.
+        Resources.Load<GameObject>("UIPrefab/KoalaPage").transform.Find("koalaAnimation").gameObject.AddComponent<KoalaAnimationMan>();
 
         // The settings page's number-box gate, and the start menu's more-games button (its cards behind the parental gate).
         Resources.Load<GameObject>("UIPrefab/GameSetting").transform.Find("NumBox").gameObject.AddComponent<UI_NumBoxCon>();
@@ -87,11 +89,12 @@ public static class Scene
         "UIPrefab/GameSetting:setting/setting/toggle_sound",
     };
 
-    /// <summary>Builds the scene and runs frames until the start menu is up.</summary>
+    /// <summary>Builds the scene and runs frames until the start menu is up and its behaviours have started.</summary>
     public static void Start()
     {
         Build();
         for (int i = 0; i < 300 && GameObject.Find("StartScene(Clone)") == null; i++) Host.Frame();
+        Host.Frame();
     }
 
     private static IEnumerable<Transform> Matches(string path)
@@ -145,28 +148,30 @@ public static class Scene
         return t.gameObject.GetComponentsInChildren<T>().FirstOrDefault(x => x.transform == t);
     }
 
-    /// <summary>The open pages, with their buttons, the texts under them, and the parts a player presses, drags or
-    /// drops on (with a collider, a tag or a place of their own), at their screen points.</summary>
+    /// <summary>The open pages (and the parental gate on the canvas), with their buttons, toggles, the texts under them,
+    /// and the parts a player presses, drags or drops on (with a collider, a tag or a place of their own), at their screen points.</summary>
     public static string Show()
     {
         var lines = new List<string>();
-        foreach (Transform layer in GameObject.Find("UIRoot").transform)
-            foreach (Transform page in layer)
+        foreach (Transform page in Children(GameObject.Find("UIRoot").transform).SelectMany(Children)
+            .Concat(Children(GameObject.Find("Canvas").transform).Where(t => Own<ParentalGate>(t) != null)))
+        {
+            if (!page.gameObject.activeSelf) continue;
+            lines.Add("page " + page.name);
+            foreach (Transform t in Descendants(page).Skip(1).Where(t => t.gameObject.activeInHierarchy))
             {
-                if (!page.gameObject.activeSelf) continue;
-                lines.Add("page " + page.name);
-                foreach (Transform t in Descendants(page).Skip(1).Where(t => t.gameObject.activeInHierarchy))
-                {
-                    string at = Path(page, t);
-                    if (Own<Button>(t) != null) lines.Add("  button " + at);
-                    Text text = Own<Text>(t);
-                    if (text != null && text.text != "") lines.Add("  text " + at + ": " + text.text);
-                    BoxCollider2D box = Own<BoxCollider2D>(t);
-                    string tag = t.gameObject.tag == "Untagged" ? "" : " tag " + t.gameObject.tag;
-                    if ((box != null && box.enabled && box.size != Vector2.zero) || tag != "" || (Vector2)t.localPosition != Vector2.zero)
-                        lines.Add("  part " + at + " at " + (Vector2)t.position + tag);
-                }
+                string at = Path(page, t);
+                if (Own<Button>(t) != null) lines.Add("  button " + at);
+                Toggle toggle = Own<Toggle>(t);
+                if (toggle != null) lines.Add("  toggle " + at + (toggle.isOn ? " on" : " off"));
+                Text text = Own<Text>(t);
+                if (text != null && text.text != "") lines.Add("  text " + at + ": " + text.text);
+                BoxCollider2D box = Own<BoxCollider2D>(t);
+                string tag = t.gameObject.tag == "Untagged" ? "" : " tag " + t.gameObject.tag;
+                if ((box != null && box.enabled && box.size != Vector2.zero) || tag != "" || (Vector2)t.localPosition != Vector2.zero)
+                    lines.Add("  part " + at + " at " + (Vector2)t.position + tag);
             }
+        }
         return string.Join(Environment.NewLine, lines);
     }
 

@@ -120,6 +120,8 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Values[key] = value; }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 
+        internal static void Forget() { values = null; }
+
         public static void DeleteAll()
         {
             values = new Dictionary<string, object>();

@@ -1,5 +1,5 @@
 // Plain stand-in for the Unity engine: the host side (not Unity's API). It runs the frame loop that the
-// engine would run (fixed 1/30 s frames), drives the mouse, registers assets and resets everything.
+// engine would run (fixed 1/30 s frames), drives the mouse, registers assets, resets everything and ends the application.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -99,6 +99,20 @@ namespace UnityEngine
         /// <summary>Resets everything: objects, tweens, pages, PlayerPrefs, assets and recorded calls.</summary>
         public static void Reset()
         {
+            Clear();
+            PlayerPrefs.DeleteAll();
+        }
+
+        /// <summary>Ends the application as Unity does on quit: PlayerPrefs are written to disk, and nothing else is kept.</summary>
+        public static void Quit()
+        {
+            PlayerPrefs.Save();
+            Clear();
+            PlayerPrefs.Forget();
+        }
+
+        private static void Clear()
+        {
             foreach (GameObject go in roots.ToList()) DestroyNow(go);
             roots.Clear();
             behaviours.Clear();
@@ -111,7 +125,6 @@ namespace UnityEngine
             Input.EndFrame();
             Resources.registered.Clear();
             Resources.cache.Clear();
-            PlayerPrefs.DeleteAll();
             Physics2D.touching.Clear();
             Physics2D.all.Clear();
             Random.Seed(0);

@@ -10,7 +10,7 @@ public class CountryGameTests : GameTest
 
     private static void Drag(Vector2 from, Vector2 to) { Drag(from.x, from.y, to.x, to.y); }
 
-    private static string Caption { get { return GameObject.Find("KoalaAnimation/flag/Text").GetComponent<Text>().text; } }
+    private static string Caption { get { return GameObject.Find("koalaAnimation/flag/Text").GetComponent<Text>().text; } }
 
     /// <summary>Opens Japan's jigsaw (the start's two blank 200 x 200 attraction pictures).</summary>
     private static Transform OpenJigsaw()

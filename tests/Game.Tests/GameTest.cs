@@ -14,6 +14,12 @@ public abstract class GameTest
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "koala-game-tests"));
         Host.Reset();
+        ResetStatics();
+    }
+
+    /// <summary>The game's static fields as a new run of the application has them.</summary>
+    protected static void ResetStatics()
+    {
         foreach (Type t in typeof(GameManager).Assembly.GetTypes())
         {
             if (t.ContainsGenericParameters) continue;

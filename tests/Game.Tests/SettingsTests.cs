@@ -115,7 +115,7 @@ public class SettingsTests : GameTest, IDisposable
         Click("btn_earth");
         Click("btn_asia");
         Click("asia/point_china");
-        Assert.Equal("中國", Text(GameObject.Find("KoalaAnimation").transform, "flag/Text"));
+        Assert.Equal("中國", Text(GameObject.Find("koalaAnimation").transform, "flag/Text"));
         Assert.Same(Resources.Load<AudioClip>("Audio/Voice/SimplifiedChinese/china"), Source("voice").clip);
     }
 

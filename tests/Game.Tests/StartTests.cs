@@ -28,4 +28,21 @@ public class StartTests : GameTest
         Assert.True(IsOpen("StartScene"));
         Assert.False(Page("StartScene").Find("mask").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void ReturningPlayerKeepsWhatWasSavedBeforeQuitting()
+    {
+        Start(firstRun: true);
+        Click("mask/btn_play");
+        Click("mask/btn_oceania");
+        Click("mask/btn_australia");
+        Click("Main/mask/btn_flag");
+        Host.Press(500, 300);
+        Host.Release();
+        Host.Quit();
+
+        ResetStatics();
+        Start(firstRun: true);
+        Assert.False(Page("StartScene").Find("mask").gameObject.activeSelf);
+    }
 }

@@ -158,7 +158,7 @@ public class WorldMapTests : GameTest
         Assert.False(IsOpen("ChooseCountry"));
         Assert.Equal("china", Page("CountryMain").Find("Main/bg").GetComponent<Image>().sprite.name);
         Assert.True(IsOpen("KoalaPage"));
-        Assert.Equal("China", GameObject.Find("Canvas/KoalaAnimation/flag/Text").GetComponent<Text>().text);
+        Assert.Equal("China", GameObject.Find("KoalaPage(Clone)/koalaAnimation/flag/Text").GetComponent<Text>().text);
         Assert.Equal("china", Voice());
 
         Host.Press(500, 300);
@@ -178,7 +178,7 @@ public class WorldMapTests : GameTest
         Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("Gchina")) > TimeSpan.FromDays(1));
         Click("asia/point_japan");
         Assert.Contains("ADManager.ShowInterstitialVideoAd(categorypage)", Host.Calls);
-        Assert.Equal("Japan", GameObject.Find("Canvas/KoalaAnimation/flag/Text").GetComponent<Text>().text);
+        Assert.Equal("Japan", GameObject.Find("KoalaPage(Clone)/koalaAnimation/flag/Text").GetComponent<Text>().text);
     }
 
     [Fact]
@@ -217,7 +217,7 @@ public class WorldMapTests : GameTest
             Click("btn_earth");
             Click("btn_asia");
             Click("asia/point_china");
-            Assert.Equal("الصين", GameObject.Find("Canvas/KoalaAnimation/flag/Text").GetComponent<Text>().text);
+            Assert.Equal("الصين", GameObject.Find("KoalaPage(Clone)/koalaAnimation/flag/Text").GetComponent<Text>().text);
             Click("Main/btn_info");
             Text info = Page("CountryInfo").Find("txt_info").GetComponent<Text>();
             Assert.StartsWith("عاصمة الصين هي بكين", info.text);
