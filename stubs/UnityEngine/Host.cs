@@ -108,7 +108,6 @@ namespace UnityEngine
         {
             PlayerPrefs.Save();
             Clear();
-            PlayerPrefs.Forget();
         }
 
         private static void Clear()
@@ -125,6 +124,7 @@ namespace UnityEngine
             Input.EndFrame();
             Resources.registered.Clear();
             Resources.cache.Clear();
+            PlayerPrefs.Forget();
             Physics2D.touching.Clear();
             Physics2D.all.Clear();
             Random.Seed(0);
