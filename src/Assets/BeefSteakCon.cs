@@ -17,9 +17,9 @@ public class BeefSteakCon : MonoBehaviour {
 
     // Use this for initialization
     private void Start () {
-        transform.Find("tray/tray_beef").GetComponent<RectTransform>().DOAnchorPos(RightDownPos, 0.5f);
-
         RightDownPos = transform.Find("RightDownPos").GetComponent<RectTransform>().anchoredPosition;
+
+        transform.Find("tray/tray_beef").GetComponent<RectTransform>().DOAnchorPos(RightDownPos, 0.5f);
         begincook = true;
         targetPos = transform.Find("inductioncooker").GetComponent<RectTransform>().anchoredPosition;
     }

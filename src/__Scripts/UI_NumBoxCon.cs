@@ -101,7 +101,7 @@ public class UI_NumBoxCon : MonoBehaviour
             {
                 return;
             }
-            int age = 2018 - birthYear;
+            int age = System.DateTime.Now.Year - birthYear;
             if (age > 20)
             {
                 TextStr.Remove(0, TextStr.Length);

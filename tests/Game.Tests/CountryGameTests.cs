@@ -70,13 +70,18 @@ public class CountryGameTests : GameTest
         Assert.True(man.Find("DrawAnimal/bg_reference").gameObject.activeSelf);
         Click("otherElement/ColorSelector/Content/btn_green");
         Host.Press(480, 300);
-        for (int x = 484; x <= 540; x += 4) Host.Move(x, 300); // slowly: the brush trails behind steps over 5 pixels
+        for (int x = 484; x <= 540; x += 4) Host.Move(x, 300); // slowly: a dot at each step
+        Host.Release();
+        Host.Press(480, 340);
+        Host.Move(540, 340); // fast: the brush fills the gap up to the finger
         Host.Release();
         Assert.False(man.Find("DrawAnimal/bg_reference").gameObject.activeSelf);
         Texture2D painted = man.Find("DrawAnimal/Animal/drawbg").GetComponent<Image>().sprite.texture;
         Assert.Equal(new Color32(46, 223, 88, 255), (Color32)painted.GetPixel(80, 100));
         Assert.Equal(new Color32(46, 223, 88, 255), (Color32)painted.GetPixel(140, 104));
         Assert.Equal(Color.white, painted.GetPixel(110, 120));
+        Assert.Equal(new Color32(46, 223, 88, 255), (Color32)painted.GetPixel(110, 140));
+        Assert.Equal(new Color32(46, 223, 88, 255), (Color32)painted.GetPixel(140, 140));
 
         Click("otherElement/btn_photo");
         Assert.False(man.Find("otherElement").gameObject.activeSelf);

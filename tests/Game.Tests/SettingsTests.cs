@@ -79,11 +79,13 @@ public class SettingsTests : GameTest, IDisposable
         Assert.True(Source("music").isPlaying);
 
         Click("setting/setting/toggle_voice");
+        Click("setting/btn_setting");
+        Assert.True(Source("sound").isPlaying);
+
+        Click("setting/setting/toggle_sound");
         Assert.False(Source("sound").isPlaying);
         Click("setting/btn_setting");
         Assert.False(Source("sound").isPlaying);
-
-        Click("setting/setting/toggle_sound");
         Click("setting/btn_quit");
         Click("btn_earth");
         Click("btn_asia");
@@ -262,17 +264,18 @@ public class SettingsTests : GameTest, IDisposable
         Start();
         Click("btn_parent");
         Transform box = Page("GameSetting").Find("NumBox");
-        Type("1998", "NumBox/");
+        int year = DateTime.Now.Year;
+        Type((year - 20).ToString(), "NumBox/");
         Click("NumBox/btn_confirm");
         Assert.True(box.gameObject.activeSelf);
-        Assert.Equal("1998", Text(box, "img_input/Text"));
+        Assert.Equal((year - 20).ToString(), Text(box, "img_input/Text"));
         Click("NumBox/btn_quit");
         Assert.False(IsOpen("GameSetting"));
         Assert.True(IsOpen("StartScene"));
 
         Click("btn_parent");
-        Type("19979", "NumBox/");
-        Assert.Equal("1997", Text(box, "img_input/Text"));
+        Type((year - 21) + "9", "NumBox/");
+        Assert.Equal((year - 21).ToString(), Text(box, "img_input/Text"));
         Click("NumBox/btn_confirm");
         Assert.False(box.gameObject.activeSelf);
     }

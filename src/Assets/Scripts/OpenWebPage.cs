@@ -38,40 +38,40 @@ public class OpenWebPage
     public void OpenPage(string url)
     {
         if (url == null) return;
-        #if !UNITY_EDITOR && UNITY_IPHONE || UNITY_IOS
+        #if !UNITY_EDITOR && (UNITY_IPHONE || UNITY_IOS)
         _showWebPage(url);
         #else
         #endif
     }
     public void OpenINS() {
-        #if !UNITY_EDITOR && UNITY_IPHONE || UNITY_IOS
+        #if !UNITY_EDITOR && (UNITY_IPHONE || UNITY_IOS)
         _ViewINS();
         #else
         #endif
 
     }
     public void OpenTwitter() {
-        #if !UNITY_EDITOR && UNITY_IPHONE || UNITY_IOS
+        #if !UNITY_EDITOR && (UNITY_IPHONE || UNITY_IOS)
         _ViewTwitter();
         #else
         #endif
 
     }
     public void OpenYoutube() {        
-        #if !UNITY_EDITOR && UNITY_IPHONE || UNITY_IOS
+        #if !UNITY_EDITOR && (UNITY_IPHONE || UNITY_IOS)
         _ViewYoutube();
         #else
         #endif
 
     }
     public void OpenFacebook() {
-        #if !UNITY_EDITOR && UNITY_IPHONE || UNITY_IOS
+        #if !UNITY_EDITOR && (UNITY_IPHONE || UNITY_IOS)
         _ViewFaceBook();
         #else
         #endif
     }
     public void OpenWeibo() {
-        #if !UNITY_EDITOR && UNITY_IPHONE || UNITY_IOS
+        #if !UNITY_EDITOR && (UNITY_IPHONE || UNITY_IOS)
         _ViewWeibo();
         #else
         #endif
@@ -79,7 +79,7 @@ public class OpenWebPage
     }
     public void OpenEvaluationAppstore()
     {
-        #if !UNITY_EDITOR && UNITY_IPHONE || UNITY_IOS
+        #if !UNITY_EDITOR && (UNITY_IPHONE || UNITY_IOS)
         _ViewEvaluationAppstore();
         #else
         #endif

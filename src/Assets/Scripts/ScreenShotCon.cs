@@ -121,13 +121,13 @@ public class ScreenShotCon
         }
 
         //寻找右下坐标
-        for (int i = tex.width; i > 0; i--)
+        for (int i = tex.width - 1; i >= 0; i--)
         {
             if (rightBottomX != -1 && rightBottomY != -1)
             {
                 break;
             }
-            for (int j = tex.height; j > 0; j--)
+            for (int j = tex.height - 1; j >= 0; j--)
             {
                 if (tex.GetPixel(i, j).a != 0)
                 {
@@ -139,7 +139,7 @@ public class ScreenShotCon
         }
 
         //创建新的texture，按照找到的大小截图
-        Texture2D resultTex = new Texture2D(rightBottomX - leftTopX, rightBottomY - leftTopY);
+        Texture2D resultTex = new Texture2D(rightBottomX - leftTopX + 1, rightBottomY - leftTopY + 1);
         if (leftTopX != -1 && leftTopY != -1)
         {
             for (int i = leftTopX; i <= rightBottomX; i++)

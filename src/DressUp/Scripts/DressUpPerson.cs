@@ -187,6 +187,7 @@ public class DressUpPerson : MonoBehaviour
             }
 
             transform.Find("eyebg").gameObject.SetActive(true);
+            isOpneEye = true;
         }
         beginPlayAnimation = beginplay;
     }

@@ -63,9 +63,11 @@ public class DrawController : MonoBehaviour
                         //插值，使其绘制比较平滑
                         if (Vector2.Distance(firstPos, ImagePos) > 5 && firstPos != Vector2.zero)
                         {
-                            for (int i = 0; i < Vector2.Distance(firstPos, ImagePos) / 3; i++)
+                            Vector2 startPos = firstPos;
+                            float steps = Vector2.Distance(startPos, ImagePos) / 3;
+                            for (int i = 1; i < steps + 1; i++)
                             {
-                                firstPos = Vector2.Lerp(firstPos, ImagePos, i / Vector2.Distance(firstPos, ImagePos) / 3);
+                                firstPos = Vector2.Lerp(startPos, ImagePos, i / steps);
                                 DrawColor.Draw(firstPos, drawcanvas);
                             }
                             drawcanvas.Apply();

@@ -42,6 +42,7 @@ public class KolaEatingAnimation : MonoBehaviour
             else
             {
               beginEat = false;
+              Eattimer = 0;
               transform.Find("mouth").GetComponent<Animator>().CrossFade("MouseLaugh",0.1f);
               transform.Find("arm").GetComponent<Animator>().CrossFade("ArmWave",0.1f);
               beginLaugh = true;
@@ -57,6 +58,7 @@ public class KolaEatingAnimation : MonoBehaviour
             else
             {
                 beginLaugh = false;
+                laughtimer = 0;
                 transform.Find("arm").GetComponent<Animator>().CrossFade("ArmNormal",0.1f);
                 TinyTeam.UI.TTUIPage.ShowPage<UI_cookgameending>("CountryGame");
             }

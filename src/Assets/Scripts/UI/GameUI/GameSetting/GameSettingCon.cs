@@ -190,12 +190,12 @@ public class GameSettingCon : MonoBehaviour
         transform.Find("setting/setting/toggle_voice").GetComponent<Toggle>().onValueChanged.AddListener(delegate (bool isOn)
         {
             AudioManager.instance.PlayButtonSound();
-            AudioManager.instance.SetSoundIsOn(isOn);
+            AudioManager.instance.SetVoiceIsOn(isOn);
         });
         transform.Find("setting/setting/toggle_sound").GetComponent<Toggle>().onValueChanged.AddListener(delegate (bool isOn)
         {
             AudioManager.instance.PlayButtonSound();
-            AudioManager.instance.SetVoiceIsOn(isOn);
+            AudioManager.instance.SetSoundIsOn(isOn);
         });
         #region 9国语言
         transform.Find("setting/setting/chooseLanguage/Content/btn_English").GetComponent<Button>().onClick.AddListener(delegate ()

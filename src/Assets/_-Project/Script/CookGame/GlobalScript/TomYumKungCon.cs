@@ -5,9 +5,9 @@ public class TomYumKungCon : MonoBehaviour
 {
     void Start()
     {
+        RightDownPos = ((RectTransform)transform.Find("RightDownPos")).anchoredPosition;
         ((RectTransform)transform.Find("tray/tray_lemon")).DOAnchorPos(RightDownPos, 0.5f);
         targetPos = ((RectTransform)transform.Find("cuttingboard")).anchoredPosition;
-        RightDownPos = ((RectTransform)transform.Find("RightDownPos")).anchoredPosition;
         beginCook = true;
     }
     private Texture2D ingredientTex;

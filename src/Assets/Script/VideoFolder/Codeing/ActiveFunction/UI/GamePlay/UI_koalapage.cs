@@ -35,7 +35,7 @@ public class UI_koalapage : TTUIPage {
             .OnComplete(() =>
             {
 
-                transform.Find("koalaAnimation").GetComponent<RectTransform>().DOAnchorPosY(60, 1f).SetLoops(1, LoopType.Yoyo).SetEase(Ease.InSine)
+                transform.Find("koalaAnimation").GetComponent<RectTransform>().DOAnchorPosY(60, 1f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InSine)
                 .OnComplete(() => {
                     
                 });
