@@ -14,7 +14,7 @@ public static class Dishes3
         foreach (string b in new[] { "biscuits", "pancake", "eggcake" }) dish.transform.Find("Btn_plate/plate_" + b + "/" + b).GetComponent<Image>().sprite = Resources.Load<Sprite>(b);
         Trays(dish, "yogurt", "redcaviar", "greencaviar", "blackcaviar", "vanilla");
         Part(dish, "plate_target", -300, -150);
-        Faded(dish, "plate_target/completefood/yogurt", "plate_target/completefood/redcaviar", "plate_target/completefood/greencaviar", "plate_target/completefood/vanilla");
+        Faded(dish, "plate_target/completefood/yogurt", "plate_target/completefood/redcaviar", "plate_target/completefood/greencaviar", "plate_target/completefood/blackcaviar", "plate_target/completefood/vanilla");
         Ready<YogurtCon>(dish, "plate_target");
 
         dish = Dish("thailand");

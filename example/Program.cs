@@ -23,15 +23,18 @@ public static class Program
                     Console.WriteLine(Scene.Click(arg) ? "clicked " + arg : "no button at " + arg);
                     break;
                 case "press":
+                    if (xy.Length < 2) goto default;
                     Host.Press(xy[0], xy[1]);
                     break;
                 case "move":
+                    if (xy.Length < 2) goto default;
                     Scene.MoveTo(xy[0], xy[1]);
                     break;
                 case "release":
                     Host.Release();
                     break;
                 case "wait":
+                    if (xy.Length < 1) goto default;
                     Host.Run(xy[0]);
                     break;
                 case "show":

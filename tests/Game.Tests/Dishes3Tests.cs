@@ -29,6 +29,7 @@ public class Dishes3Tests : GameTest
         Assert.False(Shown("tray/tray_redcaviar") || Shown("tray/tray_blackcaviar"));
         Assert.Equal(1, Alpha("plate_target/completefood/greencaviar"));
         Assert.Equal(0, Alpha("plate_target/completefood/redcaviar"));
+        Assert.Equal(0, Alpha("plate_target/completefood/blackcaviar"));
         Drop(-300, -150, 3);
         Serve();
     }

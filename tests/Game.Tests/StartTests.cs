@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -44,5 +46,17 @@ public class StartTests : GameTest
         ResetStatics();
         Start(firstRun: true);
         Assert.False(Page("StartScene").Find("mask").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void StartAnswersCommandsWithoutTheirNumbersWithItsCommandList()
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetIn(new StringReader("press 500\nmove\nwait\nquit\n"));
+        Console.SetOut(output);
+        try { Program.Main(); }
+        finally { Console.SetOut(console); }
+        Assert.Equal(3, output.ToString().Split("commands: click PATH").Length - 1);
     }
 }
