@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -12,10 +11,6 @@ public class KoalaAnimationMan : MonoBehaviour
     {
         instance = this;
     }
-    static Dictionary<string, int> ga = new Dictionary<string, int>();
-    static Dictionary<string, int> gb = new Dictionary<string, int>();
-    static Dictionary<string, int> gc = new Dictionary<string, int>();
-    static Dictionary<string, int> gd = new Dictionary<string, int>();
     private void Update() {
         if (isEndingFirstAnimation && Input.GetMouseButtonDown(0))
         {

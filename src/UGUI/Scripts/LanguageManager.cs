@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
 
@@ -17,8 +16,6 @@ public class LanguageManager {
     /// Whether the current language is Arabic.
     /// </summary>
     private bool isArabic;
-    private static Dictionary<string,int> ra;
-    private static Dictionary<string, int> rb;
 
     /// <summary>
     /// Gets the instance.

@@ -322,8 +322,6 @@ public class PotatoPieCon : MonoBehaviour {
 	}
 
 
-	private static TweenCallback ou;
-
 	IEnumerator ShowPartical(float time)
 	{
 		this.transform.Find ("plate_target/succeed_partical").gameObject.SetActive (true);
