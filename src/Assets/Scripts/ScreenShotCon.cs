@@ -34,7 +34,7 @@ public class ScreenShotCon
     public Texture2D CaptureByCamera(Camera cam, Rect mRect)
     {
         // 创建一个RenderTexture对象
-        RenderTexture rt = new RenderTexture((int)Screen.width, (int)Screen.height, 0);
+        RenderTexture rt = new RenderTexture(Screen.width, Screen.height, 0);
         // 临时设置相关相机的targetTexture为rt, 并手动渲染相关相机
         cam.targetTexture = rt;
         cam.Render();
@@ -55,7 +55,7 @@ public class ScreenShotCon
 
     public void ShotTexSaveToPhoto(Camera cam, Rect mRect, string filename)
     {
-        RenderTexture rt = new RenderTexture((int)Screen.width, (int)Screen.height, 0);
+        RenderTexture rt = new RenderTexture(Screen.width, Screen.height, 0);
         // 临时设置相关相机的targetTexture为rt, 并手动渲染相关相机
         cam.targetTexture = rt;
         cam.Render();

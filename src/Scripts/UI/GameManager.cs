@@ -29,8 +29,8 @@ public class GameManager : MonoBehaviour {
 
     void Start()
     {
-        GameObject.Find("ScreenShot_Save/bg_white").GetComponent<RectTransform>().sizeDelta = new Vector2(1136, (float)(Screen.height * 1136 / Screen.width));
-        GameObject.Find("ScreenShot_Save/photo").GetComponent<RectTransform>().sizeDelta = new Vector2(1136, (float)(Screen.height * 1136 / Screen.width));
+        GameObject.Find("ScreenShot_Save/bg_white").GetComponent<RectTransform>().sizeDelta = new Vector2(1136, Screen.height * 1136 / Screen.width);
+        GameObject.Find("ScreenShot_Save/photo").GetComponent<RectTransform>().sizeDelta = new Vector2(1136, Screen.height * 1136 / Screen.width);
         TTUIPage.ShowPage<UI_NuLLPage>();
     }
 

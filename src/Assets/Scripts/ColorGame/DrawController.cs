@@ -15,7 +15,7 @@ public class DrawController : MonoBehaviour
     private void Start()
     {
         DrawColor = new DrawPic(new Circle_Brush(), new Color32(255, 76, 95, 255), brushSize);
-        Vector2 canvassize = (transform).GetComponent<RectTransform>().sizeDelta;
+        Vector2 canvassize = transform.GetComponent<RectTransform>().sizeDelta;
         drawcanvas = new Texture2D((int)canvassize.x, (int)canvassize.y);
         DrawColor.ClearPic(drawcanvas);
         transform.Find("Animal/drawbg").GetComponent<Image>().sprite = Sprite.Create(drawcanvas, new Rect(0, 0, drawcanvas.width, drawcanvas.height), new Vector2(0.5f, 0.5f));
@@ -107,7 +107,7 @@ public class DrawController : MonoBehaviour
     {
         if (drawcanvas != null)
         {
-            Color32[] colors = new Color32[(int)drawcanvas.width * (int)drawcanvas.height];
+            Color32[] colors = new Color32[drawcanvas.width * drawcanvas.height];
             for (int i = 0; i < colors.Length; i++)
             {
                 colors[i] = new Color32(255, 255, 255, 255);

@@ -40,7 +40,7 @@ public class DrawPic
     //清除画布
     public void ClearPic(Texture2D pic)
     {
-        Color32[] colors = new Color32[(int)pic.width * (int)pic.height];
+        Color32[] colors = new Color32[pic.width * pic.height];
         for (int i = 0; i < colors.Length; i++)
         {
             colors[i] = new Color32(255, 255, 255, 255);

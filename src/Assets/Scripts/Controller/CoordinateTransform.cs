@@ -19,9 +19,9 @@ public class CoordinateTransform
     public Vector2 RandomGenerateUIPos(RectTransform MainCanvas, RectTransform parent)
     {
         Vector2 MainCanvasSizeDelta = MainCanvas.sizeDelta;
-        int iRandomX = Random.Range((int)((float)Screen.width * 0.3f), (int)((float)Screen.width * 0.7f));
-        int iRandomY = Random.Range((int)((float)Screen.height * 0.3f), (int)((float)Screen.height * 0.7f));
-        Vector2 screenpoint = new Vector2((float)iRandomX, (float)iRandomY);
+        int iRandomX = Random.Range((int)(Screen.width * 0.3f), (int)(Screen.width * 0.7f));
+        int iRandomY = Random.Range((int)(Screen.height * 0.3f), (int)(Screen.height * 0.7f));
+        Vector2 screenpoint = new Vector2(iRandomX, iRandomY);
         
         Vector2 retpoint = Vector2.zero;
 

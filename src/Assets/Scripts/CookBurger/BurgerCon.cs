@@ -36,11 +36,11 @@ public class BurgerCon : MonoBehaviour {
             if(transform.Find("ingredients").gameObject.activeSelf)
             {
                 Vector2 localPos = Vector2.zero;
-                RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), (Vector2)Input.mousePosition, Camera.main, out localPos);
+                RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out localPos);
                 transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = localPos;
             }
 
-            RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (hit.collider != null)
             {
 
@@ -49,7 +49,7 @@ public class BurgerCon : MonoBehaviour {
                     if (hit.collider.gameObject.name == "spatula_con")
                     {
                         Vector2 localDragPos = Vector2.zero;
-                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), (Vector2)Input.mousePosition, Camera.main, out localDragPos);
+                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out localDragPos);
                         if (localDragPos.x > spatulaMinX && localDragPos.x < spatulaMaxX)
                         {
                             hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(localDragPos.x, hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition.y);
@@ -58,7 +58,7 @@ public class BurgerCon : MonoBehaviour {
                     else
                     {
                         Vector2 localDragPos = Vector2.zero;
-                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), (Vector2)Input.mousePosition, Camera.main, out localDragPos);
+                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out localDragPos);
                         hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = localDragPos;
                     }
                 }

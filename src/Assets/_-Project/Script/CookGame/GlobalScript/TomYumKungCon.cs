@@ -26,10 +26,10 @@ public class TomYumKungCon : MonoBehaviour
         {
             if (transform.Find("ingredients").gameObject.activeSelf)
             {
-                Vector2 School = Vector2.zero;
-                RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), Input.mousePosition, //检测点击的位置在画布坐标系下的坐标为 School  获取坐标
-                Camera.main, out School);
-                transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = School;
+                Vector2 localPos = Vector2.zero;
+                RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), Input.mousePosition, //检测点击的位置在画布坐标系下的坐标为 localPos  获取坐标
+                Camera.main, out localPos);
+                transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = localPos;
             }
             RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (hit.collider != null)
@@ -38,19 +38,19 @@ public class TomYumKungCon : MonoBehaviour
                 {
                     if (hit.collider.gameObject.name != "spatula_con")
                     {
-                        Vector2 School = Vector2.zero;
-                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, //检测点击的位置在画布坐标系下的坐标为 School  获取坐标
-                        Camera.main, out School);
-                        hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = School;
+                        Vector2 localPos = Vector2.zero;
+                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, //检测点击的位置在画布坐标系下的坐标为 localPos  获取坐标
+                        Camera.main, out localPos);
+                        hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = localPos;
                     }
                     else
                     {
-                        Vector2 School = Vector2.zero;
-                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, //检测点击的位置在画布坐标系下的坐标为 School  获取坐标
-                        Camera.main, out School);
-                        if (School.x > spatulaMinX && School.x < spatulaMaxX)
+                        Vector2 localPos = Vector2.zero;
+                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, //检测点击的位置在画布坐标系下的坐标为 localPos  获取坐标
+                        Camera.main, out localPos);
+                        if (localPos.x > spatulaMinX && localPos.x < spatulaMaxX)
                         {
-                            hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(School.x, hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition.y);
+                            hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(localPos.x, hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition.y);
                         }
                     }
                 }
@@ -58,19 +58,19 @@ public class TomYumKungCon : MonoBehaviour
                 {
                     if (hit.collider.gameObject.name == "knife")
                     {
-                        ((Transform)transform.Find("cuttingboard/knife_cut")).gameObject.tag = "cook";
+                        transform.Find("cuttingboard/knife_cut").gameObject.tag = "cook";
                         hit.collider.gameObject.SetActive(false);
-                        ((Transform)transform.Find("cuttingboard/knife_cut")).gameObject.SetActive(true);
-                        ((Transform)transform.Find("cuttingboard/chicken/line")).GetComponent<Image>().DOFade(1f, 1f).OnComplete(() =>
+                        transform.Find("cuttingboard/knife_cut").gameObject.SetActive(true);
+                        transform.Find("cuttingboard/chicken/line").GetComponent<Image>().DOFade(1f, 1f).OnComplete(() =>
                         {
-                           ( (Transform)transform.Find("cuttingboard/chicken/line")).GetComponent<BoxCollider2D>().enabled=true;
+                           transform.Find("cuttingboard/chicken/line").GetComponent<BoxCollider2D>().enabled=true;
                         });
                     }
                     else if (hit.collider.gameObject.name == "spatula")
                     {
-                        ((Transform)transform.Find("inductioncooker/spatula_con")).GetComponent<RectTransform>().anchoredPosition3D=new Vector3(-25,215,-10);
-                        ((Transform)transform.Find("inductioncooker/spatula_con")).gameObject.SetActive(true);
-                        ((Transform)transform.Find("inductioncooker/spatula_con")).gameObject.tag = "cook";
+                        transform.Find("inductioncooker/spatula_con").GetComponent<RectTransform>().anchoredPosition3D=new Vector3(-25,215,-10);
+                        transform.Find("inductioncooker/spatula_con").gameObject.SetActive(true);
+                        transform.Find("inductioncooker/spatula_con").gameObject.tag = "cook";
                         hit.collider.gameObject.SetActive(false);
                         isBottle = false;
                     }
@@ -78,159 +78,159 @@ public class TomYumKungCon : MonoBehaviour
                     {
                         CurrentIngreident = "lemon";
                         ingredientTex = Resources.Load(ingredientTexPath + "lemon") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_lemon")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_lemon").gameObject.SetActive(false);
                     }
                     else if (hit.collider.gameObject.name == "shrimp")
                     {
                         CurrentIngreident = "shrimp";
                         beginCook = true;
                         ingredientTex = Resources.Load(ingredientTexPath + "shrimp") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_shrimp")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_shrimp").gameObject.SetActive(false);
                     }
 
                     if (hit.collider.gameObject.name == "water")
                     {
                         CurrentIngreident = "water";
                         ingredientTex = Resources.Load(ingredientTexPath + "water") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_water")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_water").gameObject.SetActive(false);
                         isBottle = true;
                     }
                     else if (hit.collider.gameObject.name == "vanilla")
                     {
                         CurrentIngreident = "vanilla";
                         ingredientTex = Resources.Load(ingredientTexPath + "vanilla") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_vanilla")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_vanilla").gameObject.SetActive(false);
                         isBottle = false;
                     }
                     else if (hit.collider.gameObject.name == "fishsauce")
                     {
                         CurrentIngreident = "fishsauce";
                         ingredientTex = Resources.Load(ingredientTexPath + "fishsauce") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_fishsauce")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_fishsauce").gameObject.SetActive(false);
                         isBottle = true;
                     }
                     else if (hit.collider.gameObject.name == "pepper")
                     {
                         CurrentIngreident = "pepper";
                         ingredientTex = Resources.Load(ingredientTexPath + "pepper") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_pepper")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_pepper").gameObject.SetActive(false);
                         isBottle = false;
                     }
                     else if (hit.collider.gameObject.name == "mushroom")
                     {
                         CurrentIngreident = "mushroom";
                         ingredientTex = Resources.Load(ingredientTexPath + "mushroom") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_mushroom")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_mushroom").gameObject.SetActive(false);
                     }
                     else if (hit.collider.gameObject.name == "clams")
                     {
                         CurrentIngreident = "clams";
                         ingredientTex = Resources.Load(ingredientTexPath + "clams") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_clams")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_clams").gameObject.SetActive(false);
                     }
                     else if (hit.collider.gameObject.name == "lemonjuice")
                     {
                         CurrentIngreident = "lemonjuice";
                         ingredientTex = Resources.Load(ingredientTexPath + "lemonjuice") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_lemonjuice")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_lemonjuice").gameObject.SetActive(false);
                         isBottle = true;
                     }
                     else if (hit.collider.gameObject.name == "milk")
                     {
                         CurrentIngreident = "milk";
                         ingredientTex = Resources.Load(ingredientTexPath + "milk") as Texture2D;
-                        ((Transform)transform.Find("ingredients")).GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
-                        ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
-                        ((Transform)transform.Find("ingredients")).gameObject.SetActive(true);
-                        ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
-                        ((Transform)transform.Find("tray/tray_milk")).gameObject.SetActive(false);
+                        transform.Find("ingredients").GetComponent<Image>().sprite = Sprite.Create(ingredientTex, new Rect(0, 0, ingredientTex.width, ingredientTex.height), new Vector2(0.5f, 0.5f));
+                        transform.Find("ingredients").GetComponent<RectTransform>().sizeDelta = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").GetComponent<BoxCollider2D>().size = new Vector2(ingredientTex.width, ingredientTex.height);
+                        transform.Find("ingredients").gameObject.SetActive(true);
+                        transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                        transform.Find("tray/tray_milk").gameObject.SetActive(false);
                     }
                 }
             }
-            if (Vector2.Distance(((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition, targetPos) < distanceThreshold)
+            if (Vector2.Distance(transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition, targetPos) < distanceThreshold)
             {
                 if (isBottle)
                 {
-                    ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 0, 100);
-                    ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition += new Vector2(0, 30f);
+                    transform.Find("ingredients").GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 0, 100);
+                    transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition += new Vector2(0, 30f);
                 }
             }
             else
             {
-                ((Transform)transform.Find("ingredients")).GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 0, 0);
+                transform.Find("ingredients").GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 0, 0);
             }
         }
         if (Input.GetMouseButtonUp(0) && beginCook)
         {
-            if (Vector2.Distance(((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition, targetPos) < distanceThreshold)
+            if (Vector2.Distance(transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition, targetPos) < distanceThreshold)
             {
-                ((Transform)transform.Find("ingredients")).gameObject.SetActive(false);
-                ((RectTransform)transform.Find("ingredients")).GetComponent<RectTransform>().anchoredPosition = RightDownPos;
+                transform.Find("ingredients").gameObject.SetActive(false);
+                transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = RightDownPos;
                 if (CurrentIngreident=="lemon")
                 {
                     targetPos = ((RectTransform)transform.Find("inductioncooker")).anchoredPosition;
                     AudioManager.instance.PlaySound("solidinbowl");
 
-                    ((Transform)transform.Find("cuttingboard/lemonjuice")).GetComponent<Image>().DOFade(1f, 1.5f).OnComplete(() =>
+                    transform.Find("cuttingboard/lemonjuice").GetComponent<Image>().DOFade(1f, 1.5f).OnComplete(() =>
                     {
-                        ((Transform)transform.Find("cuttingboard")).gameObject.SetActive(false);
-                        ((Transform)transform.Find("inductioncooker")).gameObject.SetActive(true);
+                        transform.Find("cuttingboard").gameObject.SetActive(false);
+                        transform.Find("inductioncooker").gameObject.SetActive(true);
                         ((RectTransform)transform.Find("tray/tray_shrimp")).DOAnchorPos(RightDownPos, 0.5f);
                     });
                 }
                 else if (CurrentIngreident == "shrimp")
                 {
                     AudioManager.instance.PlaySound("fry");
-                    ((Transform)transform.Find("inductioncooker/shrimp")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                    transform.Find("inductioncooker/shrimp").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                     {
-                        ((Transform)transform.Find("inductioncooker/shrimp")).GetComponent<Image>().DOFade(0f, 0.1f);
-                        ((Transform)transform.Find("inductioncooker/shrimp/shrimp_cook")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                        transform.Find("inductioncooker/shrimp").GetComponent<Image>().DOFade(0f, 0.1f);
+                        transform.Find("inductioncooker/shrimp/shrimp_cook").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                         {
                             ((RectTransform)transform.Find("tray/tray_water")).DOAnchorPos(RightDownPos, 0.5f);
                         });
@@ -239,7 +239,7 @@ public class TomYumKungCon : MonoBehaviour
                 else if (CurrentIngreident == "water")
                 {
                     AudioManager.instance.PlaySound("boil");
-                    ((Transform)transform.Find("inductioncooker/shrimp/water")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                    transform.Find("inductioncooker/shrimp/water").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                     {
                         ((RectTransform)transform.Find("tray/tray_vanilla")).DOAnchorPos(RightDownPos, 0.5f);
                     });
@@ -247,7 +247,7 @@ public class TomYumKungCon : MonoBehaviour
                 else if (CurrentIngreident == "vanilla")
                 {
                     AudioManager.instance.PlaySound("solidinbowl");
-                    ((Transform)transform.Find("inductioncooker/shrimp/vanilla")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                    transform.Find("inductioncooker/shrimp/vanilla").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                     {
                         ((RectTransform)transform.Find("tray/tray_fishsauce")).DOAnchorPos(RightDownPos, 0.5f);
                     });
@@ -255,7 +255,7 @@ public class TomYumKungCon : MonoBehaviour
                 else if (CurrentIngreident == "fishsauce")
                 {
                     AudioManager.instance.PlaySound("waterinbowl");
-                    ((Transform)transform.Find("inductioncooker/shrimp/fishsauce")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                    transform.Find("inductioncooker/shrimp/fishsauce").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                     {
                         ((RectTransform)transform.Find("tray/tray_pepper")).DOAnchorPos(RightDownPos, 0.5f);
                     });
@@ -263,7 +263,7 @@ public class TomYumKungCon : MonoBehaviour
                 else if (CurrentIngreident == "pepper")
                 {
                     AudioManager.instance.PlaySound("solidinbowl");
-                    ((Transform)transform.Find("inductioncooker/shrimp/pepper")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                    transform.Find("inductioncooker/shrimp/pepper").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                     {
                         ((RectTransform)transform.Find("tray/tray_mushroom")).DOAnchorPos(RightDownPos, 0.5f);
                     });
@@ -271,7 +271,7 @@ public class TomYumKungCon : MonoBehaviour
                 else if (CurrentIngreident == "mushroom")
                 {
                     AudioManager.instance.PlaySound("solidinbowl");
-                    ((Transform)transform.Find("inductioncooker/shrimp/mushroom")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                    transform.Find("inductioncooker/shrimp/mushroom").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                     {
                         ((RectTransform)transform.Find("tray/tray_clams")).DOAnchorPos(RightDownPos, 0.5f);
                     });
@@ -279,7 +279,7 @@ public class TomYumKungCon : MonoBehaviour
                 else if (CurrentIngreident == "clams")
                 {
                     AudioManager.instance.PlaySound("solidinbowl");
-                    ((Transform)transform.Find("inductioncooker/shrimp/clams")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                    transform.Find("inductioncooker/shrimp/clams").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                     {
                         ((RectTransform)transform.Find("tray/tray_lemonjuice")).DOAnchorPos(RightDownPos, 0.5f);
                     });
@@ -287,7 +287,7 @@ public class TomYumKungCon : MonoBehaviour
                 else if (CurrentIngreident == "lemonjuice")
                 {
                     AudioManager.instance.PlaySound("waterinbowl");
-                    ((Transform)transform.Find("inductioncooker/shrimp/lemonjuice")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                    transform.Find("inductioncooker/shrimp/lemonjuice").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                     {
                         ((RectTransform)transform.Find("tray/tray_milk")).DOAnchorPos(RightDownPos, 0.5f);
                     });
@@ -295,7 +295,7 @@ public class TomYumKungCon : MonoBehaviour
                 else if (CurrentIngreident == "milk")
                 {
                     AudioManager.instance.PlaySound("waterinbowl");
-                    ((Transform)transform.Find("inductioncooker/shrimp/milk")).GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
+                    transform.Find("inductioncooker/shrimp/milk").GetComponent<Image>().DOFade(1f, 0.5f).OnComplete(() =>
                     {
                         ((RectTransform)transform.Find("inductioncooker/spatula")).DOAnchorPosX(500f, 0.5f);
                         beginCook=false;
