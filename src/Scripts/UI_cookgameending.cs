@@ -23,7 +23,7 @@ public class UI_cookgameending : TTUIPage
         base.Active();
         AudioManager.instance.PlayOtherSound("gamecomplete");
 
-        transform.Find("kolafly").GetComponent<Transform>().DOLocalMoveX(-1100, 5f).OnComplete(() =>
+        transform.Find("kolafly").DOLocalMoveX(-1100, 5f).OnComplete(() =>
         {
             if (EndGameName == "CountryGame")
             {
@@ -52,7 +52,7 @@ public class UI_cookgameending : TTUIPage
 
     public override void Hide()
     {
-        transform.Find("kolafly").GetComponent<Transform>().DOLocalMoveX(1200, 0.1f);
+        transform.Find("kolafly").DOLocalMoveX(1200, 0.1f);
         base.Hide();
         AudioManager.instance.PlayBG(false);
         ADManager.instance.HideNativeAd();

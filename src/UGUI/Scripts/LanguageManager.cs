@@ -36,10 +36,8 @@ public class LanguageManager {
     /// </summary>
     public void LoadLanguage() {
 
-        string s = Resources.Load<TextAsset>("Language/Language").text;
-        jd = JsonMapper.ToObject(s);
-        string s2 = Resources.Load<TextAsset>("Language/UI_Language").text;
-        UIjd = JsonMapper.ToObject (s2);
+        jd = JsonMapper.ToObject(Resources.Load<TextAsset>("Language/Language").text);
+        UIjd = JsonMapper.ToObject (Resources.Load<TextAsset>("Language/UI_Language").text);
         currentUILanguage = currentLanguage=UIjd ["Language"] [0] ["Simplified Chinese"] [0];
         SetInitializeLanguage();
     }

@@ -114,7 +114,7 @@ public class ParentalGate : MonoBehaviour
             AudioManager.instance.PlayButtonSound();
             int age;
             int.TryParse(date.ToString(), out age);
-            int currentYear = int.Parse(System.DateTime.Now.Year.ToString());
+            int currentYear = System.DateTime.Now.Year;
 
             if (currentYear - age >= 16 && currentYear - age <= 100)
             {
@@ -162,7 +162,6 @@ public class ParentalGate : MonoBehaviour
     /// </summary>
     public void RefreshText()
     {
-        GameObject go = GameObject.Find("Game");
         date.Remove(0, date.Length);
         transform.Find("number/txt_date").GetComponent<Text>().text = date.ToString();
 

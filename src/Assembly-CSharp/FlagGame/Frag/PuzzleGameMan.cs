@@ -11,8 +11,7 @@ public class PuzzleGameMan : MonoBehaviour
     {
         if (currentCountry == countryname)
         {
-            int num = (currentNum + 1) % texs.Count;
-            currentNum = num;
+            currentNum = (currentNum + 1) % texs.Count;
             transform.Find("PuzzleGame").GetComponent<PuzzleGameCon>().GenerateShapeObj(texs[currentNum]);
         }
         else

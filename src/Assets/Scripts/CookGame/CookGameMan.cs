@@ -8,8 +8,7 @@ public class CookGameMan : MonoBehaviour
     {
         if(currentCountry != string.Empty)
         {
-            GameObject temp = transform.Find(currentCountry).gameObject;
-            Destroy(temp);
+            Destroy(transform.Find(currentCountry).gameObject);
             Resources.UnloadUnusedAssets();
         }
         GameObject cookgamePrefab = Resources.Load(tcookgameLoadpath+countryname) as GameObject;

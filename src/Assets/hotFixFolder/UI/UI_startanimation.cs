@@ -24,10 +24,8 @@ public class UI_startanimation : TTUIPage {
     }
     private void OnAnimationEventHandler (string type, EventObject eventObject) {
         _mechaArmatureComp.animation.Stop (null);
-        Tweener t = transform.Find ("logo").GetComponent<Image> ().DOFade (1f, 2f).SetEase (Ease.InFlash).SetDelay (1f);
-        t.OnComplete (() => {
-            Tween b = transform.Find ("logo").GetComponent<Image> ().DOFade (1, 1f);
-            b.OnComplete (() => {
+        transform.Find ("logo").GetComponent<Image> ().DOFade (1f, 2f).SetEase (Ease.InFlash).SetDelay (1f).OnComplete (() => {
+            transform.Find ("logo").GetComponent<Image> ().DOFade (1, 1f).OnComplete (() => {
                 Hide ();
                 ShowPage<UI_startscene> ();
             });

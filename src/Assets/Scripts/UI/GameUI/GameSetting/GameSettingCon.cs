@@ -436,7 +436,7 @@ public class GameSettingCon : MonoBehaviour
             {
                 bornDate = 0;
             }
-            int nowDate = Int32.Parse(DateTime.Now.Year.ToString());
+            int nowDate = DateTime.Now.Year;
             if (nowDate - bornDate >= 16 && nowDate - bornDate <= 100)
             {
                 Debug.Log(IapManager.instance.SwitchState("kefu"));

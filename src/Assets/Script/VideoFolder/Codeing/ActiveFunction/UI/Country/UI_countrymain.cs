@@ -74,8 +74,7 @@ public class UI_countrymain : TTUIPage {
                 //initialize the game
                 transform.Find("CountryGame").GetComponent<CountryGameMan>().ShowGame(1, countryname);
                 //change screen match mode
-                GameObject canvasAsset = GameObject.Find("UIRoot");
-                canvasAsset.GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
+                GameObject.Find("UIRoot").GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
 
                 isChooseGame = true;
             }
@@ -100,8 +99,7 @@ public class UI_countrymain : TTUIPage {
                 //initialize the game
                 transform.Find("CountryGame").GetComponent<CountryGameMan>().ShowGame(2, countryname);
                 //change screen match mode
-                GameObject canvasAsset = GameObject.Find("UIRoot");
-                canvasAsset.GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
+                GameObject.Find("UIRoot").GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
                 isChooseGame = true;
             }
             //set back button and dress up button all hide
@@ -124,8 +122,7 @@ public class UI_countrymain : TTUIPage {
                 //initialize the game
                 transform.Find("CountryGame").GetComponent<CountryGameMan>().ShowGame(3, countryname);
                 //change screen match mode
-                GameObject canvasAsset = GameObject.Find("UIRoot");
-                canvasAsset.GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
+                GameObject.Find("UIRoot").GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
                 isChooseGame = true;
             }
             
@@ -143,8 +140,7 @@ public class UI_countrymain : TTUIPage {
             //play audio
             AudioManager.instance.PlayButtonSound();
             //change screen match mode
-            GameObject canvasAsset = GameObject.Find("UIRoot");
-            canvasAsset.GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
+            GameObject.Find("UIRoot").GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
             //show SimpleDress Up game
             TTUIPage.ShowPage<UI_boydressupgame>(countryname);
             //play bg
@@ -159,8 +155,7 @@ public class UI_countrymain : TTUIPage {
             //play audio
             AudioManager.instance.PlayButtonSound();
             //change screen match mode
-            GameObject canvasAsset = GameObject.Find("UIRoot");
-            canvasAsset.GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
+            GameObject.Find("UIRoot").GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
             //show SimpleDress Up game
             TTUIPage.ShowPage<UI_girldressupgame>(countryname);
             //play bg
@@ -241,8 +236,7 @@ public class UI_countrymain : TTUIPage {
 
 
         //reset screen math mode
-        GameObject canvasAsset = GameObject.Find("UIRoot");
-        canvasAsset.GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
+        GameObject.Find("UIRoot").GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Expand;
 
         base.Active();
     }

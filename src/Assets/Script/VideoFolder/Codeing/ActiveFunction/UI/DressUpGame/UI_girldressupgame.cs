@@ -158,8 +158,7 @@ public class UI_girldressupgame : TTUIPage
     {
         base.Hide();
         //change screen matching
-        GameObject canvasAsset = GameObject.Find("UIRoot");
-        canvasAsset.GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Shrink;
+        GameObject.Find("UIRoot").GetComponent<CanvasScaler>().screenMatchMode = CanvasScaler.ScreenMatchMode.Shrink;
 
         AudioManager.instance.PlayBG(false);
 
