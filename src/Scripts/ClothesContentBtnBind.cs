@@ -396,13 +396,13 @@ public class ClothesContentBtnBind : MonoBehaviour
     }
 
     //获得下载贴图的地址
-    private string GetDownLoadTexPath(string parent)
+    private string GetDownLoadTexPath(string gender)
     {
-        if(parent == "boy")
+        if(gender == "boy")
         {
             return "Texture/DressUp/DressPart/Clothes/boy/";
         }
-        else if(parent == "girl")
+        else if(gender == "girl")
         {
             return "Texture/DressUp/DressPart/Clothes/girl/";
         }

@@ -10,7 +10,7 @@ public class DressUpMenuCon : MonoBehaviour
     {
         transform.Find("MainContent/btn_skin").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(btn_skinClick);
         transform.Find("MainContent/btn_eye").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(btn_eyeClick);
-        transform.Find("MainContent/btn_hair").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(btn_fairClick);
+        transform.Find("MainContent/btn_hair").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(btn_hairClick);
         transform.Find("MainContent/btn_clothes").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(btn_clothesClick);
         transform.parent.Find("btn_return").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(btn_returnClick);
     }
@@ -38,7 +38,7 @@ public class DressUpMenuCon : MonoBehaviour
         CurrentContentNum = 3;
         transform.parent.Find("btn_return").gameObject.SetActive(true);
     }
-    private void btn_fairClick()
+    private void btn_hairClick()
     {
         AudioManager.instance.PlayButtonSound();
         ChooseOtherContent(4, CurrentContentNum);

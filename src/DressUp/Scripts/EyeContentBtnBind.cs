@@ -6,8 +6,8 @@ public class EyeContentBtnBind : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        string parent = transform.parent.transform.Find("gender").GetComponent<UnityEngine.UI.Text>().text;
-        ResourceManager EyesRM = new ResourceManager(GetDownLoadTexPath(parent));
+        string gender = transform.parent.transform.Find("gender").GetComponent<UnityEngine.UI.Text>().text;
+        ResourceManager EyesRM = new ResourceManager(GetDownLoadTexPath(gender));
 
         transform.Find("btn_blue").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(()=>
         {
@@ -70,13 +70,13 @@ public class EyeContentBtnBind : MonoBehaviour
             Resources.UnloadAsset(Eyestex);
         }
     }
-    private string GetDownLoadTexPath(string parent)
+    private string GetDownLoadTexPath(string gender)
     {
-        if (parent == "boy")
+        if (gender == "boy")
         {
             return "Texture/DressUp/DressPart/Eyes/boy/";
         }
-        else if (parent == "girl")
+        else if (gender == "girl")
         {
             return "Texture/DressUp/DressPart/Eyes/girl/";
         }

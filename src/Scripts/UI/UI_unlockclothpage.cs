@@ -75,20 +75,20 @@ public class UI_unlockclothpage : TTUIPage
 
         if (LanguageManager.instance.GetisArabic())
         {
-            foreach (Transform b in transform.Find("txt_dynamic").transform)
+            foreach (Transform item in transform.Find("txt_dynamic").transform)
             {
-                b.GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 180, 0);
-                b.GetComponent<Text>().font = LanguageManager.instance.GetFont();
+                item.GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 180, 0);
+                item.GetComponent<Text>().font = LanguageManager.instance.GetFont();
             }
         }
         else
         {
 
-            foreach (Transform b in transform.Find("txt_dynamic").transform)
+            foreach (Transform item in transform.Find("txt_dynamic").transform)
             {
-                b.GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 0, 0);
+                item.GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 0, 0);
 
-                b.GetComponent<Text>().font = LanguageManager.instance.GetFont();
+                item.GetComponent<Text>().font = LanguageManager.instance.GetFont();
 
             }
         }

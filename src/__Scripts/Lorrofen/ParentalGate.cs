@@ -112,11 +112,11 @@ public class ParentalGate : MonoBehaviour
         transform.Find("number/btn_check").GetComponent<Button>().onClick.AddListener(() =>
         {
             AudioManager.instance.PlayButtonSound();
-            int age;
-            int.TryParse(date.ToString(), out age);
+            int birthYear;
+            int.TryParse(date.ToString(), out birthYear);
             int currentYear = System.DateTime.Now.Year;
 
-            if (currentYear - age >= 16 && currentYear - age <= 100)
+            if (currentYear - birthYear >= 16 && currentYear - birthYear <= 100)
             {
                 if (onParentAgree != null)
                 {

@@ -19,9 +19,9 @@ public class GenerateShapes : MonoBehaviour
     }
     public Sprite GetCapitalbgShape()
     {
-        int num = CapitalNum;
+        int lastCapitalNum = CapitalNum;
         CapitalNum = Random.Range(0, 5);
-        while (num == CapitalNum)
+        while (lastCapitalNum == CapitalNum)
         {
             CapitalNum = Random.Range(0, 5);
         }
@@ -31,9 +31,9 @@ public class GenerateShapes : MonoBehaviour
     }
     public Sprite GetPersonbgShape()
     {
-        int num = PersonNum;
+        int lastPersonNum = PersonNum;
         PersonNum = Random.Range(0, 5);
-        while (CapitalNum == PersonNum || num == PersonNum)
+        while (CapitalNum == PersonNum || lastPersonNum == PersonNum)
         {
             PersonNum = Random.Range(0, 5);
         }

@@ -43,9 +43,9 @@ public class BarbecueCon : MonoBehaviour {
 
 
 			if (transform.Find ("ingredients").gameObject.activeSelf) {
-				Vector2 targetPos = Vector2.zero;
-				RectTransformUtility.ScreenPointToLocalPointInRectangle (GetComponent<RectTransform> (), Input.mousePosition, Camera.main, out targetPos);
-				transform.Find ("ingredients").GetComponent<RectTransform> ().anchoredPosition = targetPos;
+				Vector2 localPos = Vector2.zero;
+				RectTransformUtility.ScreenPointToLocalPointInRectangle (GetComponent<RectTransform> (), Input.mousePosition, Camera.main, out localPos);
+				transform.Find ("ingredients").GetComponent<RectTransform> ().anchoredPosition = localPos;
 			}
 				
 
@@ -55,9 +55,9 @@ public class BarbecueCon : MonoBehaviour {
 			if (hit.collider != null) {
 				if(hit.collider.gameObject.tag == "cook")
 				{
-					Vector2 targetPos = Vector2.zero;
-					RectTransformUtility.ScreenPointToLocalPointInRectangle (hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out targetPos);
-					hit.collider.gameObject.GetComponent<RectTransform> ().anchoredPosition = targetPos;
+					Vector2 localPos = Vector2.zero;
+					RectTransformUtility.ScreenPointToLocalPointInRectangle (hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out localPos);
+					hit.collider.gameObject.GetComponent<RectTransform> ().anchoredPosition = localPos;
 				}
 
 

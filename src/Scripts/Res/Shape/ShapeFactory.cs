@@ -15,14 +15,14 @@ public class ShapeFactory
 
     public List<Texture2D> CreatShapeImage(int shapeNum)
     {
-        List<Texture2D> originaltrans = new List<Texture2D>();
+        List<Texture2D> shapeTextures = new List<Texture2D>();
         List<ShapeItem> shapes = new List<ShapeItem>();
 
         shapeBounds.Clear();        
 
         for (int i = 0; i < shapeNum; i++)
         {
-            originaltrans.Add(new Texture2D(tex.width, tex.height));
+            shapeTextures.Add(new Texture2D(tex.width, tex.height));
         }       
 
         ShapeItem firstitem = new ShapeItem(tex);
@@ -37,12 +37,12 @@ public class ShapeFactory
 
         for (int i = 0; i < shapes.Count; i++)
         { 
-            originaltrans[i] = shapes[i].drawfinalshape();
-            originaltrans[i].Apply();
+            shapeTextures[i] = shapes[i].drawfinalshape();
+            shapeTextures[i].Apply();
             shapeBounds.Add(shapes[i].GetShapeBound());
         }
 
-        return originaltrans;
+        return shapeTextures;
     }
 
 

@@ -32,7 +32,7 @@ public class ShapeItem
 
     public ShapeItem ClipPoints()
     {
-        ShapeItem leftt = new ShapeItem(tex);
+        ShapeItem rightItem = new ShapeItem(tex);
 
         Vector2 centerpoint = GetCenterPoint();
 
@@ -78,9 +78,9 @@ public class ShapeItem
 
         SetShapePoints(leftshape);
 
-        leftt.SetShapePoints(rightshape);
+        rightItem.SetShapePoints(rightshape);
 
-        return leftt;
+        return rightItem;
     }
 
     public void SetShapePoints(List<Vector2> points)

@@ -73,10 +73,10 @@ public class CountryGameMan : MonoBehaviour
         ResetGame(CurrentGameNum, countryName);
     }
 
-    void ResetGame(int num, string countryname)
+    void ResetGame(int gameNum, string countryname)
     {
 
-        switch (num)
+        switch (gameNum)
         {
             case 0:
                 transform.Find("flaggame").GetComponent<FlagGameManager>().GenerateCountry(countryname);

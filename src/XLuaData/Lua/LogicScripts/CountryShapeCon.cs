@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class CountryShapeCon : MonoBehaviour
 {
 
-    CoordinateTransform ordninate = new CoordinateTransform();
+    CoordinateTransform coordinate = new CoordinateTransform();
 
    bool isCapitalFirst = true;
     bool isPersonFirst = true;
@@ -35,16 +35,16 @@ public class CountryShapeCon : MonoBehaviour
     void RandomPos()
     {
         RectTransform uiCanvasRect = GameObject.Find("Canvas").GetComponent<RectTransform>();
-        transform.Find("fill_capital_bg").GetComponent<RectTransform>().anchoredPosition = ordninate.RandomGenerateUIPos(uiCanvasRect, uiCanvasRect);
+        transform.Find("fill_capital_bg").GetComponent<RectTransform>().anchoredPosition = coordinate.RandomGenerateUIPos(uiCanvasRect, uiCanvasRect);
         while (Vector2.Distance(transform.Find("fill_capital_bg").GetComponent<RectTransform>().anchoredPosition, transform.Find("bg_capital").GetComponent<RectTransform>().anchoredPosition) < 40)
         {
-            transform.Find("fill_capital_bg").GetComponent<RectTransform>().anchoredPosition = ordninate.RandomGenerateUIPos(uiCanvasRect, uiCanvasRect);
+            transform.Find("fill_capital_bg").GetComponent<RectTransform>().anchoredPosition = coordinate.RandomGenerateUIPos(uiCanvasRect, uiCanvasRect);
         }
 
-        var newPersonPos = ordninate.RandomGenerateUIPos(uiCanvasRect, uiCanvasRect);
+        var newPersonPos = coordinate.RandomGenerateUIPos(uiCanvasRect, uiCanvasRect);
         while (Vector2.Distance(transform.Find("fill_capital_bg").GetComponent<RectTransform>().anchoredPosition, newPersonPos) < 200 || Vector2.Distance(newPersonPos, transform.Find("bg_people").GetComponent<RectTransform>().anchoredPosition) < 40)
         {
-            newPersonPos = ordninate.RandomGenerateUIPos(uiCanvasRect, uiCanvasRect);
+            newPersonPos = coordinate.RandomGenerateUIPos(uiCanvasRect, uiCanvasRect);
         }
         transform.Find("fill_people_bg").GetComponent<RectTransform>().anchoredPosition = newPersonPos;
     }

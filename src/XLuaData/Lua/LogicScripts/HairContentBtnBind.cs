@@ -160,13 +160,13 @@ public class HairContentBtnBind : MonoBehaviour
         }
     }
 
-    string GetDownLoadTexPath(string parent)
+    string GetDownLoadTexPath(string gender)
     {
-        if (parent == "boy")
+        if (gender == "boy")
         {
             return "Texture/DressUp/DressPart/Hair/boy/";
         }
-        else if (parent == "girl")
+        else if (gender == "girl")
         {
             return "Texture/DressUp/DressPart/Hair/girl/";
         }

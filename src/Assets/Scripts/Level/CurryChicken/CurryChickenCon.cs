@@ -43,11 +43,11 @@ public class CurryChickenCon : MonoBehaviour
                 {
                     if (hit.collider.gameObject.name == "spatula_con")
                     {
-                        Vector2 direction = Vector2.zero;
-                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out direction);
-                        if (direction.x > spatulaMinX && direction.x < spatulaMaxX)
+                        Vector2 localPos = Vector2.zero;
+                        RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out localPos);
+                        if (localPos.x > spatulaMinX && localPos.x < spatulaMaxX)
                         {
-                            hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(direction.x, hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition.y);
+                            hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(localPos.x, hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition.y);
                         }
                     }
                     else

@@ -83,10 +83,10 @@ public class YogurtCon : MonoBehaviour
 
             if (transform.Find("ingredients").gameObject.activeSelf)
             {
-                Vector2 middlePos = Vector2.zero;
-                RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out middlePos);
+                Vector2 localPos = Vector2.zero;
+                RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out localPos);
 
-                transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = middlePos;
+                transform.Find("ingredients").GetComponent<RectTransform>().anchoredPosition = localPos;
             }
 
 
@@ -95,10 +95,10 @@ public class YogurtCon : MonoBehaviour
             {
                 if(hit.collider.gameObject.tag =="cook")
                 {
-                    Vector2 middlePos = Vector2.zero;
-                    RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out middlePos);
+                    Vector2 localPos = Vector2.zero;
+                    RectTransformUtility.ScreenPointToLocalPointInRectangle(hit.collider.transform.parent.GetComponent<RectTransform>(), Input.mousePosition, Camera.main, out localPos);
 
-                    hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = middlePos;
+                    hit.collider.gameObject.GetComponent<RectTransform>().anchoredPosition = localPos;
                 }
                 else if (hit.collider.gameObject.tag == "tray")
                 {
