@@ -9,10 +9,10 @@ public static class Layout
     public static void Register()
     {
         Burger();
-        Dishes1.Register();
-        Dishes2.Register();
-        Dishes3.Register();
-        Dishes4.Register();
+        Dishes.PiesChipsSaladDonutsOysters();
+        Dishes.BreadCheeseCornCakeDumplingsCurryPasta();
+        Dishes.YogurtTomYumBarbecueHamSushiUgali();
+        Dishes.WafflesBaguetteSausageChickenBunCucumberYogurt();
         CountryGames.Register();
     }
 

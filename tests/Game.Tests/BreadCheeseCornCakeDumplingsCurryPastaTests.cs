@@ -1,8 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-// Dishes 7 to 11 of the cooking game (their layouts: example/Dishes2.cs).
-public class Dishes2Tests : GameTest
+// Bread cheese, corn cake with meat, dumplings, curry chicken, pasta (their layouts:
+// example/Dishes.BreadCheeseCornCakeDumplingsCurryPasta.cs).
+public class BreadCheeseCornCakeDumplingsCurryPastaTests : GameTest
 {
     static Vector2 At(string path) { return ((RectTransform)Food(path)).anchoredPosition; }
 

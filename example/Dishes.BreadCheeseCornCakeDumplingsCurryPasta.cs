@@ -2,16 +2,17 @@
 using UnityEngine;
 using static Layout;
 
-// Dishes 7 to 11 of the cooking game. Local points are screen points (the dish sits at the screen's origin); trays wait
-// off screen at (900, -280) and slide in to (400, -280); knives and rolling pins slide in to about (410, -52); spatulas to
-// (500, 150) or so; the finished plate ends at (0, -153.5) and the koala sits at (-300, 150).
-public static class Dishes2
+// Bread cheese, corn cake with meat, dumplings, curry chicken, pasta. Local points are screen points (the dish sits at
+// the screen's origin); trays wait off screen at (900, -280) and slide in to (400, -280); knives and rolling pins slide
+// in to about (410, -52); spatulas to (500, 150) or so; the finished plate ends at (0, -153.5) and the koala sits at
+// (-300, 150).
+public static partial class Dishes
 {
-    public static void Register()
+    public static void BreadCheeseCornCakeDumplingsCurryPasta()
     {
         // Finland's bread cheese: the cheese cut on the board, baked in the oven at (-300, 0), the sauce on top.
-        GameObject dish = Dish2("finland", "cheese", "cloudplumsauce");
-        Board<cheesecutCollider>(dish, "cheese");
+        GameObject dish = DishWithTrays("finland", "cheese", "cloudplumsauce");
+        CuttingBoard<cheesecutCollider>(dish, "cheese");
         Part(dish, "oven", -300, 0);
         Part(dish, "plate_target", -300, 0);
         Faded(dish, "oven/oven_close", "plate_target/completefood/sauce");
@@ -21,8 +22,8 @@ public static class Dishes2
 
         // Mexico's corn cake with meat: the pineapple cut, the pork fried, four foods on the corn cake at (-300, -150),
         // its point tapped.
-        dish = Dish2("mexico", "meat/pork", "onion", "vanilla", "pineapple");
-        Board<CutColliderDetect>(dish, "pineapple");
+        dish = DishWithTrays("mexico", "meat/pork", "onion", "vanilla", "pineapple");
+        CuttingBoard<CutColliderDetect>(dish, "pineapple");
         Stove<fryColliderDetect>(dish, "meat");
         Part(dish, "plate_target", -300, -150);
         Part(dish, "plate_target/corncake", 0, 0, 150, 150).GetComponent<BoxCollider2D>().enabled = false;
@@ -32,7 +33,7 @@ public static class Dishes2
         dish.AddComponent<cornmeat>();
 
         // China's dumplings: the dough rolled at the origin, filled on the plate at (-300, -150), boiled in the pot there.
-        dish = Dish2("china", "meat/pork", "vegetables", "dumpling");
+        dish = DishWithTrays("china", "meat/pork", "vegetables", "dumpling");
         Part(dish, "cuttingboard/rolling", 900, -52, 80, 80, "tray");
         Part(dish, "cuttingboard/dough", 0, 0, 100, 100).gameObject.AddComponent<RollingDetect>();
         Part(dish, "cuttingboard/rolling_con", 200, 0, 40, 40);
@@ -45,8 +46,8 @@ public static class Dishes2
 
         // India's curry chicken: the chicken cut, eight foods into the pot at the origin, stirred.
         string[] foods = { "chicken", "potato", "carrot", "mushroom", "pea", "tomato", "curry", "blackpepper" };
-        dish = Dish2("india", foods);
-        Board<CutwholeTopart>(dish, "chicken");
+        dish = DishWithTrays("india", foods);
+        CuttingBoard<CutwholeTopart>(dish, "chicken");
         Stove<CurryChickenFinishDetect>(dish, "chicken");
         Faded(dish, "inductioncooker/chicken", "inductioncooker/finish");
         foreach (string food in foods) Faded(dish, "inductioncooker/chicken/" + (food == "chicken" ? "chicken_cook" : food));
@@ -54,7 +55,7 @@ public static class Dishes2
         dish.AddComponent<CurryChickenCon>();
 
         // Italy's pasta: the noodles boiled in the water at the origin, the sauce fried in the pan there, stirred.
-        dish = Dish2("italy", "pasta", "meatraw", "tomato", "noodles", "blackpepper", "salt");
+        dish = DishWithTrays("italy", "pasta", "meatraw", "tomato", "noodles", "blackpepper", "salt");
         Stove<PastaSpatulaCollider>(dish, "pot", -43);
         dish.transform.Find("inductioncooker/pot").GetComponent<BoxCollider2D>().enabled = false;
         Faded(dish, "inductioncooker/water/raw_noodles", "inductioncooker/water/cook_noodles", "inductioncooker/fry", "inductioncooker/finishfood");
@@ -65,7 +66,7 @@ public static class Dishes2
 
     // What every dish holds: the trays ("tray_meat/pork" where the food's name differs), the finished plate (faded, its
     // collider off), the koala; the eating scene and the ingredient that follows the finger are hidden.
-    private static GameObject Dish2(string name, params string[] trays)
+    private static GameObject DishWithTrays(string name, params string[] trays)
     {
         GameObject dish = Dish(name);
         Part(dish, "RightDownPos", 400, -280);
@@ -83,7 +84,7 @@ public static class Dishes2
 
     // The cutting board at the origin: the knife, the knife held for cutting at (200, 0), the food's cut line (faded,
     // its collider off) at the centre with the dish's cut script, the cut food faded.
-    private static void Board<T>(GameObject dish, string food) where T : Component
+    private static void CuttingBoard<T>(GameObject dish, string food) where T : Component
     {
         Part(dish, "cuttingboard/knife", 900, -52, 80, 80, "tray");
         Part(dish, "cuttingboard/" + food + "/line", 0, 0, 20, 100).gameObject.AddComponent<T>();

@@ -2,8 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Dishes 7 to 11 of the cooking game (their layouts: example/Dishes4.cs). Trays slide in to (400, -280).
-public class Dishes4Tests : GameTest
+// Waffles, baguette, sausage, chicken bun, cucumber yogurt (their layouts:
+// example/Dishes.WafflesBaguetteSausageChickenBunCucumberYogurt.cs). Trays slide in to (400, -280).
+public class WafflesBaguetteSausageChickenBunCucumberYogurtTests : GameTest
 {
     // Drags the ingredient from the tray to a point, waits a second and checks the part it fades in.
     static void Drop(float x, float y, string faded)

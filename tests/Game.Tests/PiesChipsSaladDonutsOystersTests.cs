@@ -1,9 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-// Dishes 1 to 6 (their layouts: example/Dishes1.cs). Trays slide in to (400, -280); the board, pan, oven and plate
-// the food is dropped on sit at (0, 0).
-public class Dishes1Tests : GameTest
+// Meat pie, potato pie, squid and chips, Egyptian salad, donuts, fried oysters (their layouts:
+// example/Dishes.PiesChipsSaladDonutsOysters.cs). Trays slide in to (400, -280); the board, pan, oven and plate the food
+// is dropped on sit at (0, 0).
+public class PiesChipsSaladDonutsOystersTests : GameTest
 {
     // Drags the next tray's food onto the board and checks the layer it fades in.
     static void Add(params string[] layers)

@@ -2,11 +2,12 @@
 using UnityEngine;
 using static Layout;
 
-// Dishes 1 to 6. Local points are screen points: the dish sits at the screen's origin. Trays slide in to (400, -280);
-// the board, pan, oven and plate the food is dropped on sit at (0, 0); the koala at (-300, 150).
-public static class Dishes1
+// Meat pie, potato pie, squid and chips, Egyptian salad, donuts, fried oysters. Local points are screen points: the dish
+// sits at the screen's origin. Trays slide in to (400, -280); the board, pan, oven and plate the food is dropped on sit
+// at (0, 0); the koala at (-300, 150).
+public static partial class Dishes
 {
-    public static void Register()
+    public static void PiesChipsSaladDonutsOysters()
     {
         MeatPie();
         PotatoPie();
@@ -17,7 +18,7 @@ public static class Dishes1
     }
 
     // A dish prefab: its trays off screen, the parts the game fades in transparent, the plate and the koala, the hidden parts.
-    private static GameObject Dish(string name, string[] trays, string[] faded, params string[] hidden)
+    private static GameObject DishPrefab(string name, string[] trays, string[] faded, params string[] hidden)
     {
         GameObject dish = Layout.Dish(name);
         Part(dish, "RightDownPos", 400, -280);
@@ -46,7 +47,7 @@ public static class Dishes1
     private static void MeatPie()
     {
         string[] layers = { "beef", "beef/onion", "beef/bruschetta", "beef/blackpepper", "beef/beefsoup", "beef/flour" };
-        GameObject dish = Dish("australia", new[] { "beef", "onion", "bruschetta", "blackpepper", "beefsoup", "flour", "meatfilling", "pietop", "beefpie" },
+        GameObject dish = DishPrefab("australia", new[] { "beef", "onion", "bruschetta", "blackpepper", "beefsoup", "flour", "meatfilling", "pietop", "beefpie" },
             new[] { "inductioncooker/beefinpot", "cuttingboard/pie_inside", "cuttingboard/pie_top", "oven/oven_close", "plate_target/completefood" },
             "cuttingboard", "oven");
         foreach (string layer in layers) Faded(dish, "inductioncooker/" + layer);
@@ -61,7 +62,7 @@ public static class Dishes1
     private static void PotatoPie()
     {
         string[] layers = { "egg", "pepper", "avocado", "tuna", "olive" };
-        GameObject dish = Dish("peru", new[] { "egg", "pepper", "avocado", "tuna", "olive", "mixed" },
+        GameObject dish = DishPrefab("peru", new[] { "egg", "pepper", "avocado", "tuna", "olive", "mixed" },
             new[] { "cuttingboard/potato_cut", "cuttingboard/liquid/potato_mash", "cuttingboard/liquid/mixed", "oven/oven_close", "plate_target/completefood" },
             "cuttingboard/liquid", "cuttingboard/knife_cut", "cuttingboard/spatula_con", "oven");
         foreach (string layer in layers) Faded(dish, "cuttingboard/liquid/" + layer);
@@ -79,7 +80,7 @@ public static class Dishes1
     // Britain's fish and chips: the potato's cut line at (-150, 0), the knife's edge at (200, 0); batter the squid, fry both.
     private static void SquidAndChips()
     {
-        GameObject dish = Dish("britain", new[] { "flour", "squidraw", "potato", "squid" },
+        GameObject dish = DishPrefab("britain", new[] { "flour", "squidraw", "potato", "squid" },
             new[] { "cuttingboard/potato/line", "cuttingboard/potato_cut", "cuttingboard/liquid/flour", "cuttingboard/liquid/squidraw", "cuttingboard/liquid/squid",
                 "inductioncooker/potato/potato_cook", "inductioncooker/squid/squid_cook" },
             "cuttingboard/liquid", "cuttingboard/knife_cut", "inductioncooker");
@@ -94,7 +95,7 @@ public static class Dishes1
     private static void EgyptianSalad()
     {
         string[] layers = { "tomato", "cucumber", "onion", "pepper", "saladdressing" };
-        GameObject dish = Dish("egypt", new[] { "tomato", "cucumber", "onion", "pepper", "saladdressing", "vinegar" },
+        GameObject dish = DishPrefab("egypt", new[] { "tomato", "cucumber", "onion", "pepper", "saladdressing", "vinegar" },
             new[] { "cuttingboard/tomato/line", "cuttingboard/cucumber/line", "cuttingboard/tomato_cut", "cuttingboard/cucumber_cut", "plate_target/completefood/vinegar" },
             "cuttingboard/cucumber", "cuttingboard/knife_cut");
         foreach (string layer in layers) Faded(dish, "plate_target/completefood/" + layer);
@@ -109,7 +110,7 @@ public static class Dishes1
     private static void Donuts()
     {
         string[] layers = { "flour", "vanilla", "egg", "sugar", "salt", "cornoil" };
-        GameObject dish = Dish("netherlands", new[] { "flour", "vanilla", "egg", "sugar", "salt", "cornoil", "mixed", "mold", "chocolate", "colorsugar", "starsugar" },
+        GameObject dish = DishPrefab("netherlands", new[] { "flour", "vanilla", "egg", "sugar", "salt", "cornoil", "mixed", "mold", "chocolate", "colorsugar", "starsugar" },
             new[] { "cuttingboard/mixed", "cuttingboard/mold", "cuttingboard/mold_finish", "oven/oven_close", "plate_target/completefood/chocolate",
                 "plate_target/completefood/colorsugar", "plate_target/completefood/starsugar", "plate_target/completefood" },
             "cuttingboard/spatula_con", "cuttingboard/rotatePoint", "oven");
@@ -123,7 +124,7 @@ public static class Dishes1
     // New Zealand's fried oysters: the oyster's shell on the board at (0, 0); batter, stir, fry.
     private static void FriedOysters()
     {
-        GameObject dish = Dish("newzealand", new[] { "oyster", "egg", "flour", "oystermix" },
+        GameObject dish = DishPrefab("newzealand", new[] { "oyster", "egg", "flour", "oystermix" },
             new[] { "cuttingboard/oyster_meat", "cuttingboard/liquid/mixed", "inductioncooker/fryoyster", "inductioncooker/oysterinpot", "plate_target/completefood" },
             "cuttingboard/liquid", "cuttingboard/spatula_con", "inductioncooker");
         Faded(dish, "cuttingboard/liquid/oyster_raw", "cuttingboard/liquid/egg", "cuttingboard/liquid/flour");

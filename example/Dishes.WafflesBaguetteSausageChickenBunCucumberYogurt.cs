@@ -3,9 +3,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Layout;
 
-public static class Dishes4
+public static partial class Dishes
 {
-    public static void Register()
+    public static void WafflesBaguetteSausageChickenBunCucumberYogurt()
     {
         Canada();
         France();
@@ -14,8 +14,9 @@ public static class Dishes4
         Greece();
     }
 
-    // Dishes 7 to 11 (local points are screen points: the dish sits at the screen's origin). Trays wait off screen and
-    // slide in to (400, -280); the finished plate shows at (0, -153.5), the koala at (-300, 150).
+    // Waffles, baguette, sausage, chicken bun, cucumber yogurt (local points are screen points: the dish sits at the
+    // screen's origin). Trays wait off screen and slide in to (400, -280); the finished plate shows at (0, -153.5), the
+    // koala at (-300, 150).
     private static GameObject NewDish(string country, params string[] trays)
     {
         GameObject dish = Dish(country);
@@ -40,7 +41,7 @@ public static class Dishes4
 
     // The mixing on the cutting board (at the origin): the tray's spatula slides in to (x, 100); tapped, its moving
     // twin shows at (25, 210) and is dragged left into the liquid's collider (20 x 20 at (-50, 210)).
-    private static void Board(GameObject dish, params string[] liquids)
+    private static void MixingBoard(GameObject dish, params string[] liquids)
     {
         Part(dish, "cuttingboard", 0, 0);
         Part(dish, "cuttingboard/spatula", 900, 100, 100, 100, "tray");
@@ -66,7 +67,7 @@ public static class Dishes4
     private static void France()
     {
         GameObject dish = NewDish("france", "flour", "yeast", "sugar", "salt", "water", "bread");
-        Board(dish, "flour", "yeast", "sugar", "salt", "water", "mixed");
+        MixingBoard(dish, "flour", "yeast", "sugar", "salt", "water", "mixed");
         dish.transform.Find("cuttingboard/liquid").gameObject.AddComponent<BaguetteLiquidCollider>();
         foreach (string tool in new[] { "rolling", "knife" }) Part(dish, "cuttingboard/" + tool, 900, 100, 100, 100, "tray");
         foreach (string tool in new[] { "rolling_con", "knife_con" }) Part(dish, "cuttingboard/" + tool, 200, 0, 40, 40);
@@ -83,7 +84,7 @@ public static class Dishes4
     private static void Germany()
     {
         GameObject dish = NewDish("germany", "pork", "egg", "seasoning", "sausagemix", "sausageraw", "sausageboil");
-        Board(dish, "pork_raw", "egg", "seasoning", "mixed");
+        MixingBoard(dish, "pork_raw", "egg", "seasoning", "mixed");
         dish.transform.Find("cuttingboard/liquid").gameObject.AddComponent<SausageCollider>();
         Faded(dish, "cuttingboard/casings", "cuttingboard/sausage", "inductioncooker/boilsausage", "inductioncooker/boilsausage/sausage_boiled",
             "inductioncooker/frysausage/boil", "inductioncooker/sausageinpot");
@@ -96,7 +97,7 @@ public static class Dishes4
     private static void Brazil()
     {
         GameObject dish = NewDish("brazil", "chicken", "cheese", "bayleaf", "lemon", "mixed", "bun");
-        Board(dish, "chicken", "cheese", "bayleaf", "lemon", "mixed");
+        MixingBoard(dish, "chicken", "cheese", "bayleaf", "lemon", "mixed");
         dish.transform.Find("cuttingboard/liquid").gameObject.AddComponent<ChickenbagLiquidCollider>();
         Faded(dish, "cuttingboard/bun", "inductioncooker/frybun", "inductioncooker/buninpot");
         Part(dish, "inductioncooker/pot", -200, 0);
@@ -108,7 +109,7 @@ public static class Dishes4
     private static void Greece()
     {
         GameObject dish = NewDish("greece", "yogurt", "cucumber", "garlic", "vinegar", "salt", "olive", "mixed");
-        Board(dish, "yogurt", "cucumber", "garlic", "vinegar", "salt", "olive", "mixed");
+        MixingBoard(dish, "yogurt", "cucumber", "garlic", "vinegar", "salt", "olive", "mixed");
         dish.transform.Find("cuttingboard/liquid").gameObject.AddComponent<CucumberLiquidCollider>();
         // The knife rests at y -64: each tap sends it off to (1007, -64) and the game slides it back along x only.
         Part(dish, "cuttingboard/knife", 900, -64, 100, 100, "tray");

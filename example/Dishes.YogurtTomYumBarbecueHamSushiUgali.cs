@@ -3,15 +3,15 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Layout;
 
-public static class Dishes3
+public static partial class Dishes
 {
     /// <summary>Russia's yogurt plate, Thailand's tom yum kung, South Africa's barbecue, Spain's ham, Japan's sushi and
     /// Kenya's ugali. Local points are screen points (the dish sits at the screen's origin): trays wait at (900, -285)
     /// and slide in to (370, -285); cutting board and cooker at (0, 0); the finished plate ends at (0, -153.5).</summary>
-    public static void Register()
+    public static void YogurtTomYumBarbecueHamSushiUgali()
     {
         GameObject dish = Dish("russia");
-        foreach (string b in new[] { "biscuits", "pancake", "eggcake" }) dish.transform.Find("Btn_plate/plate_" + b + "/" + b).GetComponent<Image>().sprite = Resources.Load<Sprite>(b);
+        foreach (string plateBase in new[] { "biscuits", "pancake", "eggcake" }) dish.transform.Find("Btn_plate/plate_" + plateBase + "/" + plateBase).GetComponent<Image>().sprite = Resources.Load<Sprite>(plateBase);
         Trays(dish, "yogurt", "redcaviar", "greencaviar", "blackcaviar", "vanilla");
         Part(dish, "plate_target", -300, -150);
         Faded(dish, "plate_target/completefood/yogurt", "plate_target/completefood/redcaviar", "plate_target/completefood/greencaviar", "plate_target/completefood/blackcaviar", "plate_target/completefood/vanilla");
@@ -30,8 +30,8 @@ public static class Dishes3
 
         dish = Dish("southafrica");
         Trays(dish, "oliveoil", "sauce", "steak", "fishsteak");
-        foreach (string s in new[] { "steak", "fishsteak" })
-            Faded(dish, "cuttingboard/" + s + "/oliveoil", "cuttingboard/" + s + "/sauce", "cuttingboard/" + s + "_roll", "inductioncooker/" + s);
+        foreach (string steak in new[] { "steak", "fishsteak" })
+            Faded(dish, "cuttingboard/" + steak + "/oliveoil", "cuttingboard/" + steak + "/sauce", "cuttingboard/" + steak + "_roll", "inductioncooker/" + steak);
         Part(dish, "cuttingboard/tinfoil_steak", 0, 0, 100, 100, "tray");
         Part(dish, "cuttingboard/tinfoil_fishsteak", 0, 0, 100, 100, "tray");
         Ready<BarbecueCon>(dish, "cuttingboard/fishsteak", "cuttingboard/tinfoil_steak", "cuttingboard/tinfoil_fishsteak", "inductioncooker", "plate_target");

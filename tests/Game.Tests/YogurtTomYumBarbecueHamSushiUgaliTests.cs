@@ -2,9 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Dishes 1-6 of the second half (their layouts: example/Dishes3.cs). Trays slide in to (370, -285); cutting board and
-// cooker at (0, 0); the plate at (-300, -150); the finished plate ends at (0, -153.5).
-public class Dishes3Tests : GameTest
+// Yogurt plate, tom yum kung, barbecue, ham, sushi, ugali (their layouts: example/Dishes.YogurtTomYumBarbecueHamSushiUgali.cs).
+// Trays slide in to (370, -285); cutting board and cooker at (0, 0); the plate at (-300, -150); the finished plate ends
+// at (0, -153.5).
+public class YogurtTomYumBarbecueHamSushiUgaliTests : GameTest
 {
     // Drags the ingredient waiting on its tray to a point and lets the dish go on.
     static void Drop(float x, float y, float seconds = 1.1f) { Drag(370, -285, x, y); Host.Run(seconds); }
