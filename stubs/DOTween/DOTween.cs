@@ -25,7 +25,7 @@ namespace DG.Tweening
     {
         internal Object target;
         internal float duration, delay, elapsed;
-        internal int loops = 1, loop;
+        internal int loops = 1, loopsDone;
         internal LoopType loopType;
         internal Ease ease = Ease.Linear;
         internal TweenCallback onComplete;
@@ -91,12 +91,12 @@ namespace DG.Tweening
                 if (t.delay > 0) { t.delay -= step; if (t.delay > 0) continue; step = -t.delay; }
                 t.elapsed += step;
                 float p = t.duration <= 0 ? 1 : Math.Min(1, t.elapsed / t.duration);
-                bool back = t.loopType == LoopType.Yoyo && t.loop % 2 == 1;
+                bool back = t.loopType == LoopType.Yoyo && t.loopsDone % 2 == 1;
                 t.Apply(Eased(t.ease, back ? 1 - p : p));
                 if (p < 1) continue;
-                t.loop++;
+                t.loopsDone++;
                 t.elapsed = 0;
-                if (t.loops < 0 || t.loop < t.loops) continue;
+                if (t.loops < 0 || t.loopsDone < t.loops) continue;
                 tweens.Remove(t);
                 t.onComplete?.Invoke();
             }

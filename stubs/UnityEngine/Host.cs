@@ -234,28 +234,28 @@ namespace UnityEngine
                 active = source.active, tag = source.tag, layer = source.layer, placeholder = source.placeholder
             };
             map[source] = copy;
-            Transform st = source.transform, ct = copy.transform;
-            map[st] = ct;
-            if (parent != null) ct.SetParentRaw(parent);
-            ct.localPosition = st.localPosition;
-            ct.localRotation = st.localRotation;
-            ct.localScale = st.localScale;
-            var rs = (RectTransform)st;
-            var rc = (RectTransform)ct;
-            rc.sizeDelta = rs.sizeDelta;
-            rc.offsetMax = rs.offsetMax;
-            rc.offsetMin = rs.offsetMin;
+            Transform sourceTransform = source.transform, copyTransform = copy.transform;
+            map[sourceTransform] = copyTransform;
+            if (parent != null) copyTransform.SetParentRaw(parent);
+            copyTransform.localPosition = sourceTransform.localPosition;
+            copyTransform.localRotation = sourceTransform.localRotation;
+            copyTransform.localScale = sourceTransform.localScale;
+            var sourceRect = (RectTransform)sourceTransform;
+            var copyRect = (RectTransform)copyTransform;
+            copyRect.sizeDelta = sourceRect.sizeDelta;
+            copyRect.offsetMax = sourceRect.offsetMax;
+            copyRect.offsetMin = sourceRect.offsetMin;
             foreach (Component c in source.components)
             {
                 if (c is Transform) continue;
-                var cc = (Component)c.ShallowCopy();
-                cc.go = copy;
-                if (cc is MonoBehaviour mb) ResetBehaviour(mb);
-                copy.components.Add(cc);
-                if (cc is BoxCollider2D box) Physics2D.all.Add(box);
-                map[c] = cc;
+                var componentCopy = (Component)c.ShallowCopy();
+                componentCopy.go = copy;
+                if (componentCopy is MonoBehaviour mb) ResetBehaviour(mb);
+                copy.components.Add(componentCopy);
+                if (componentCopy is BoxCollider2D box) Physics2D.all.Add(box);
+                map[c] = componentCopy;
             }
-            foreach (Transform child in st.children) CloneTree(child.gameObject, ct, map);
+            foreach (Transform child in sourceTransform.children) CloneTree(child.gameObject, copyTransform, map);
             return copy;
         }
 

@@ -59,9 +59,9 @@ namespace UnityEngine
         public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
         public static implicit operator Color32(Color c)
         {
-            return new Color32(To(c.r), To(c.g), To(c.b), To(c.a));
+            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
         }
-        private static byte To(float v) { return (byte)System.Math.Round(Mathf.Clamp01(v) * 255); }
+        private static byte ToByte(float v) { return (byte)System.Math.Round(Mathf.Clamp01(v) * 255); }
         public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
     }
 
